@@ -107,15 +107,14 @@ public class CommandSerch : MonoBehaviour
             {
                 gd.line = item._nodeX;
                 gd.row = item._nodeY + 1;
-                // Positive y maps to downDir here, since grid rows grow in the opposite direction
-                // to screen up.
-                gd.dir = gd.row >= 5 ? direction.unknownDir : direction.downDir;
+                // Positive y (screen up) is upDir; rows grow upward.
+                gd.dir = gd.row >= 5 ? direction.unknownDir : direction.upDir;
             }
             else if (vct.y < 0)
             {
                 gd.line = item._nodeX;
                 gd.row = item._nodeY - 1;
-                gd.dir = gd.row <= -1 ? direction.unknownDir : direction.upDir;
+                gd.dir = gd.row <= -1 ? direction.unknownDir : direction.downDir;
             }
         }
         return gd;

@@ -11,7 +11,7 @@ using LitJson;
 
 /// <summary>
 /// Revive pop-up: spends the currency (10, 15, then 20) or watches an ad, then clears up to 7
-/// random Color cells and closes.
+/// random monster cells and closes.
 /// </summary>
 public class GameOverHightFrom : TTUIPage
 {
@@ -119,13 +119,13 @@ public class GameOverHightFrom : TTUIPage
         List<ItemData> list = new List<ItemData>();
         foreach (ItemData i in g)
         {
-            if (i._AIType == ItemType.Color)
+            if (i._AIType == AIType.monster)
             {
                 list.Add(i);
             }
         }
 
-        // Caps the number of cells changed at 7; with 4 Color cells only 4 loops run, with 0 none
+        // Caps the number of cells changed at 7; with 4 monster cells only 4 loops run, with 0 none
         // run.
         int t = 7;
         if (list.Count < t)

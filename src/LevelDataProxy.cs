@@ -58,9 +58,8 @@ public class LevelDataProxy : Proxy
         // in-memory best beats the stored one.
         GetHightScreors();
         SaveHightScreors();
-        // The running score after this addition is added to the total, not the increment alone, so
-        // the total grows by the whole current score each call.
-        SaveAllScreors(_data.Screors);
+        // Only the points of this call are added to the lifetime total.
+        SaveAllScreors((int)Mathf.Pow(3, Level));
         SendNotification(ProjectConsts.Msg_UpdateInfo, _data);
     }
 
@@ -72,12 +71,11 @@ public class LevelDataProxy : Proxy
     public void SetNowRedLevel(int level)
     {
         _data.NowRedLeve = level;
-        // The stored NowMaxRedLeve is written before the field is raised, so PlayerPrefs keeps the
-        // previous maximum, not the new one.
+        // The field is raised first, so PlayerPrefs keeps the new maximum.
         if (_data.NowRedLeve> _data.NowMaxRedLeve)
         {
-            PlayerPrefs.SetInt("NowMaxRedLeve", _data.NowMaxRedLeve);
             _data.NowMaxRedLeve = _data.NowRedLeve;
+            PlayerPrefs.SetInt("NowMaxRedLeve", _data.NowMaxRedLeve);
             // Called for its side effect: lifts FindRedMaxLeve in memory; it is not persisted
             // until SaveFindRedMaxLeve runs.
             GetFindRedMaxLeve();

@@ -216,8 +216,6 @@ public class MainForm : TTUIPage
     /// </summary>
     public void completeFinsh(int zz,int nowzz)
     {
-        // Dragging is switched off here and is not switched back on anywhere in this method.
-        Grid._grid.isCanDrag = false;
         TJAnalyze.Events("DJTZ");
         // Only monster tiles are candidates; an empty board shows a title message and consumes no
         // charge.
@@ -237,6 +235,8 @@ public class MainForm : TTUIPage
 
         // Range with int bounds excludes the upper bound, so num is always a valid index.
         int num = UnityEngine.Random.Range(0, list.Count);
+        // Dragging is switched off only once a monster has been picked.
+        Grid._grid.isCanDrag = false;
 
         door.SetActive(true);
         door.transform.position = list[num].item.transform.position;

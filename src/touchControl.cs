@@ -68,9 +68,9 @@ public class touchControl : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
         nowData.isDragNow = true;
         //判断移动方向
         GridPosition _GridPosition = CommandSerch._CommandSerch.GetDire(_workVec2, nowData);
-        // noneDirection means there is no legal neighbour in the drag direction, so the drag flag
-        // is undone.
-        if (_GridPosition.dir == direction.noneDirection)
+        // noneDirection (no dominant axis) or unknownDir (off the board) means there is no legal
+        // neighbour in the drag direction, so the drag flag is undone.
+        if (_GridPosition.dir == direction.noneDirection || _GridPosition.dir == direction.unknownDir)
         {
             //没有可以移动的
             nowData.isDragNow = false;
