@@ -177,6 +177,7 @@ public class Grid : MonoBehaviour
         gridNodeList = UnityXMLHelper._UnityXMLHelper.GetData("CoverRecord", gridXnodeNum, gridYnodeNum, gridLeftButtonCorner);
         if (gridNodeList == null)
         {
+            gridNodeList = new ItemData[gridXnodeNum, gridYnodeNum];
             CreateGrid();
         }
         Debug.Log("3333");
