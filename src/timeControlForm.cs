@@ -16,9 +16,6 @@ public class timeControlForm : TTUIPage {
     public override void Awake(GameObject go)
     {
 		transform.Find("Button").GetComponent<Button>().onClick.AddListener(() => {
-            float value;
-            foreach (string field in new[] { "scaleBasemain/scaleBase", "scaleAddmain/scaleAdd", "scaleBigTimemain/scaleBigTime", "scaleSmallTimemain/scaleSmallTime", "stopTimemain/stopTime", "eatRedSmallTimemain/eatRedSmallTime", "eatRedBigTimemain/eatRedBigTime" })
-                if (!float.TryParse(transform.Find(field).GetComponent<InputField>().text, out value)) return;
             // float.Parse throws on empty or non-numeric text; fields are read in order, so
             // earlier values are already stored when a later one fails, and the page stays open.
             ProjectConsts.scaleBase = float.Parse(transform.Find("scaleBasemain/scaleBase").GetComponent<InputField>().text);
