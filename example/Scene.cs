@@ -60,6 +60,7 @@ public static class Scene
         Player.Register("UIPrefab/Main", MainPrefab());
         Player.Register("UIPrefab/BeginnerGuide", BeginnerGuidePrefab());
         Player.Register("UIPrefab/toolV2", ToolPrefab());
+        Player.Register("UIPrefab/PaneInfo", PaneInfoPrefab());
         return roots;
     }
 
@@ -101,6 +102,10 @@ public static class Scene
         grid.yellowimg = Arts("yellow", 1, 10);
         grid.redimg = Arts("red", 0, 40);
         grid.greenimg = Arts("green", 1, 10);
+        // Each tile prefab's icon holds its level-1 art (CommandSerch.createItem sets no icon).
+        grid.img[0].transform.Find("icon").GetComponent<Image>().sprite = grid.redimg[0].sprite;
+        grid.img[1].transform.Find("icon").GetComponent<Image>().sprite = grid.yellowimg[0].sprite;
+        grid.img[2].transform.Find("icon").GetComponent<Image>().sprite = grid.greenimg[0].sprite;
         panel.AddComponent<touchControl>();
         return main;
     }
@@ -117,6 +122,22 @@ public static class Scene
         return guide;
     }
 
+    // The statistics pane: its level texts start at "0" (LevelsMediator parses them back).
+    static GameObject PaneInfoPrefab()
+    {
+        GameObject pane = Player.Prefab("PaneInfo");
+        foreach (string name in new[] { "Roundnum", "maxScreorsnum", "redMaxnum", "greenMaxnum", "yellowMaxnum",
+            "dealMaxRedNum", "dealMaxYellowNum", "lsNumShowInfo" })
+        {
+            pane.transform.Find(name).GetComponent<Text>().text = "0";
+        }
+        foreach (string name in new[] { "redIcon", "greenIcon", "yellowIcon", "dealMaxRedIcon", "dealMaxYellowIcon" })
+        {
+            pane.transform.Find(name).GetComponent<Image>();
+        }
+        return pane;
+    }
+
     static GameObject ToolPrefab()
     {
         GameObject tool = Player.Prefab("toolV2");
@@ -126,6 +147,8 @@ public static class Scene
             GameObject panel = tool.transform.Find(name).gameObject;
             accordion.gblist.Add(panel);
             panel.GetComponent<Button>().onClick.AddPersistentListener(accordion, "click", panel);
+            // The accordion starts closed: ss.click opens an entry's Panel.
+            panel.transform.Find("Panel").gameObject.SetActive(false);
         }
         tool.transform.Find("up").gameObject.AddComponent<upTool>();
         return tool;

@@ -166,14 +166,14 @@ public class GameOverHightFrom : TTUIPage
         // Saves the grid after all changed cells exist, so the saved level holds the revived
         // board.
         Grid._grid.saveLevels();
-        //动画
-        CommandSerch._CommandSerch.Twinkle();
     }
 
     private void finishLSSystem()
     {
         transform.parent.parent.Find("NormalRoot/Main(Clone)").GetComponent<Image>().color = new Color(1, 1, 1, 1);
         ClosePage<GameOverHightFrom>();
+        //动画 (after the page closes, so a board still without a move opens it again)
+        CommandSerch._CommandSerch.Twinkle();
     }
 
     public override void Refresh()

@@ -211,7 +211,8 @@ namespace UnityEngine
 
         static List<GameObject> ActiveChildren(GameObject g)
         {
-            return g == null ? Engine.roots.Where(r => r.active).ToList()
+            // ReferenceEquals: a destroyed object compares equal to null (E8) but is not "no parent".
+            return ReferenceEquals(g, null) ? Engine.roots.Where(r => r.active).ToList()
                              : g.transform.children.Select(c => c.gameObject).Where(c => c.active).ToList();
         }
 
@@ -264,16 +265,18 @@ namespace UnityEngine
         static void Show(GameObject g, string path, bool all)
         {
             var text = g.components.OfType<Text>().FirstOrDefault();
+            // An InputField shows its text as its text child does in Unity.
+            string shown = text != null ? text.text : g.components.OfType<InputField>().Select(f => f.text).FirstOrDefault();
             var image = g.components.OfType<Image>().FirstOrDefault();
             var group = g.components.OfType<CanvasGroup>().FirstOrDefault();
             bool button = g.components.OfType<Button>().Any();
             var size = ((RectTransform)g.transform).sizeDelta;
             bool sized = size.x != 0 || size.y != 0;
-            if (all || text != null && text.text != "" || image != null && image.sprite != null || button || sized)
+            if (all || !string.IsNullOrEmpty(shown) || image != null && image.sprite != null || button || sized)
             {
                 var sb = new StringBuilder("= ").Append(path);
-                if (text != null && !string.IsNullOrEmpty(text.text))
-                    sb.Append(": \"").Append(text.text.Replace("\r", "").Replace("\n", "\\n")).Append('"');
+                if (!string.IsNullOrEmpty(shown))
+                    sb.Append(": \"").Append(shown.Replace("\r", "").Replace("\n", "\\n")).Append('"');
                 if (image != null && image.sprite != null) sb.Append(" sprite=").Append(image.sprite.name);
                 if (image != null && image.color != Color.white)
                     sb.Append(" color=").Append(N(image.color.r)).Append(',').Append(N(image.color.g)).Append(',')

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -64,6 +65,8 @@ namespace Game.Tests
         protected void Start(string scene = "game")
         {
             if (prefs.Count > 0) File.WriteAllLines(Path.Combine(Folder, "PlayerPrefs.txt"), prefs);
+            // OopPool's pool is static: a process runs many scenes, Unity's player one.
+            ((System.Collections.IDictionary)typeof(OopPool).GetField("pool", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Player.Reset(Folder);
             Scene.Build(scene);
             Player.Frame();
