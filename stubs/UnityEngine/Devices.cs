@@ -7,11 +7,9 @@ namespace UnityEngine
     // E14: prints what it plays.
     public sealed class AudioSource : Component
     {
-        bool playing;
         public AudioClip clip { get; set; }
-        public bool isPlaying { get { return playing; } }
-        public void Play() { playing = true; Console.WriteLine("[audio] play " + Name(clip)); }
-        public void Pause() { playing = false; Console.WriteLine("[audio] pause " + Name(clip)); }
+        public void Play() { Console.WriteLine("[audio] play " + Name(clip)); }
+        public void Pause() { Console.WriteLine("[audio] pause " + Name(clip)); }
         public void PlayOneShot(AudioClip oneShot) { Console.WriteLine("[audio] oneshot " + Name(oneShot)); }
         static string Name(AudioClip c) { return c == null ? "(none)" : c.name; }
 
