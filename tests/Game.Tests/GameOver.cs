@@ -11,22 +11,14 @@ namespace Game.Tests
         const string Revive = "UIRoot/PopupRoot/GameOverHight(Clone)/Image/";
         const string Settle = "UIRoot/PopupRoot/GameOverSettlement(Clone)/Image/";
 
-        // The tile's path with its index among same-named siblings, as `show` prints it.
-        static string At(int x, int y)
-        {
-            Transform t = global::Grid._grid.gridNodeList[x, y].item.transform;
-            int i = Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild).TakeWhile(c => c != t).Count(c => c.name == t.name);
-            return Main + "/GridPanle/" + t.name + "[" + i + "]";
-        }
-
         void Stones(int n) { Pref("ThunderstoneNum", n); }
 
         [Fact]
         public void Idle_Movable_Tiles_Blink_And_No_Move_Opens_The_Revive_Page()
         {
             Begin("Y1 Y1 Y3 Y2 Y3" + Stuck.Substring(14));   // one move left: Y1 + Y1 on top
-            string blink = Do("wait 3", "show " + At(0, 4), "wait 0.4", "show " + At(0, 4), "wait 0.4", "show " + At(0, 4));
-            string still = Do("show " + At(1, 3), "show " + At(2, 4));
+            string blink = Do("wait 3", "show " + TilePath(0, 4), "wait 0.4", "show " + TilePath(0, 4), "wait 0.4", "show " + TilePath(0, 4));
+            string still = Do("show " + TilePath(1, 3), "show " + TilePath(2, 4));
             Assert.Contains(" color=", blink);
             Assert.DoesNotContain(" color=", still);
             Assert.Null(Text(Revive + "cloaseButton/Text"));

@@ -94,21 +94,19 @@ namespace Game.Tests
             return "RYB"[(int)d._AIType] + d.Level.ToString();
         }
 
+        /// <summary>The path of the tile at (x, y), with its index among same-named siblings, as `show` prints it.</summary>
         protected static string TilePath(int x, int y)
         {
-            return Main + "/GridPanle/" + global::Grid._grid.gridNodeList[x, y].item.name;
+            Transform t = global::Grid._grid.gridNodeList[x, y].item.transform;
+            int i = Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild)
+                .TakeWhile(c => c != t).Count(c => c.name == t.name && c.gameObject.activeSelf);
+            return Main + "/GridPanle/" + t.name + "[" + i + "]";
         }
 
         /// <summary>Drags the tile at (x, y) by (dx, dy) and lets the move play out.</summary>
         protected string Drag(int x, int y, int dx, int dy, double wait = 2)
         {
-            Image item = global::Grid._grid.gridNodeList[x, y].item;
-            // The player finds objects by path; the tile's index among same-named siblings picks it.
-            Transform parent = item.transform.parent;
-            int index = 0;
-            for (int i = 0; i < parent.childCount && parent.GetChild(i) != item.transform; i++)
-                if (parent.GetChild(i).name == item.name && parent.GetChild(i).gameObject.activeSelf) index++;
-            return Do("drag " + Main + "/GridPanle/" + item.name + "[" + index + "] " + dx + " " + dy, "wait " + wait);
+            return Do("drag " + TilePath(x, y) + " " + dx + " " + dy, "wait " + wait);
         }
 
         protected string Saved(string file) { return File.ReadAllText(Path.Combine(Folder, file)); }
