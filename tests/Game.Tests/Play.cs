@@ -114,6 +114,7 @@ namespace Game.Tests
         public void Dispose()
         {
             Console.SetOut(stdout);
+            Directory.Delete(Folder, true);
             Assert.Empty(Player.Exceptions);
         }
     }
