@@ -9,10 +9,8 @@ namespace Game.Tests
     /// <summary>The header's menus, the keys, the daily limits and the resume ad.</summary>
     public class MenuTests : Play
     {
-        const string Pop = "UIRoot/PopupRoot/";
         const string Tools = Pop + "toolV2(Clone)";
         const string Shop = Tools + "/Panel/Panel/Shopping/scrollView/content/";
-        const string Notice = Pop + "GameTS(Clone)/start/contentStr";
         const string Timing = "UIRoot/NormalRoot/timeControl(Clone)";
         const string Ad = "[ads] interstitial";
 

@@ -9,9 +9,7 @@ namespace Game.Tests
 {
     public class PagesTests : Play
     {
-        const string Pop = "UIRoot/PopupRoot/";
         const string Shop = Pop + "Shopping(Clone)/scrollView/content/";
-        const string Notice = Pop + "GameTS(Clone)/start/contentStr";
         const string Normal = "UIRoot/NormalRoot/";
 
         [Fact]

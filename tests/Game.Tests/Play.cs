@@ -19,7 +19,10 @@ namespace Game.Tests
     public abstract class Play : IDisposable
     {
         protected const string Main = "UIRoot/NormalRoot/Main(Clone)";
-        protected const string Guide = "UIRoot/PopupRoot/BeginnerGuide(Clone)";
+        protected const string Pop = "UIRoot/PopupRoot/";
+        protected const string Guide = Pop + "BeginnerGuide(Clone)";
+        /// <summary>The text of the notice page (GameTSFrom).</summary>
+        protected const string Notice = Pop + "GameTS(Clone)/start/contentStr";
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         readonly TextWriter stdout = Console.Out;
         readonly StringWriter output = new StringWriter();

@@ -8,7 +8,6 @@ namespace Game.Tests
     public class PowerTests : Play
     {
         const string Power = Main + "/header/zhenZi";
-        const string Notice = "UIRoot/PopupRoot/GameTS(Clone)/start/contentStr";
         // Eight red tiles.
         static readonly string[] Reds = { "R1 R1 Y1 B1 R2", "Y1 B1 R1 Y2 B1", "R1 Y1 B1 Y1 R1", "B1 Y1 R2 B1 Y1", "R1 Y1 B1 Y2 Y1" };
 
