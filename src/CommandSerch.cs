@@ -597,9 +597,8 @@ public class CommandSerch : MonoBehaviour
         gbv.y += 1.2f;
 
         gb = (GameObject)OopPool.Get("Imageqipao", gbv, Quaternion.identity);
-        // tip has ten entries, so this needs Level from 0 to 9; a level-10 red tile would index
-        // past the end.
-        gb.transform.Find("Text").GetComponent<Text>().text = tip[it.Level];
+        // tip has ten entries, one per level from 1 to 10, so level n reads tip[n - 1].
+        gb.transform.Find("Text").GetComponent<Text>().text = tip[it.Level - 1];
         gb.GetComponent<RectTransform>().SetAsLastSibling();//添加显示泡泡
 
         gb.GetComponent<CanvasGroup>().alpha = 1f;
@@ -942,7 +941,7 @@ public class CommandSerch : MonoBehaviour
         Grid._grid.gridNodeList[temp._nodeX, temp._nodeY] = idata;
         _CommandSerch.UpdateInfo(idata);
         idata.item.GetComponent<RectTransform>().SetAsFirstSibling();
-        (DOTween.ToAlpha(() => idata.item.color, c => idata.item.color = c, 0, 0.2f)).OnComplete(delegate ()
+        (DOTween.ToAlpha(() => idata.item.color, c => idata.item.color = c, 1, 0.2f)).OnComplete(delegate ()
         {
             Grid._grid.isCanDrag = true;
         });

@@ -178,13 +178,12 @@ public class test : MonoBehaviour
     }
 
     /// <summary>
-    /// Share reward from the tools page: expects toolsFrom in allPages, counts shares in FXCount
-    /// and grants 20.
+    /// Share reward from the tools page and the shop: counts shares in FXCount and grants 20.
     /// </summary>
     void ShareCallBack()
     {
        
-        ((toolsFrom)TTUIPage.allPages["toolsFrom"]).fenXiangTiShi(20);
+        toolsFrom.fenXiangTiShi(20);
         TJAnalyze.Events("LSSLE");
         Debug.Log("分享成功!z这个是回调方法");
         int val = PlayerPrefs.GetInt("FXCount");

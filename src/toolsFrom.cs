@@ -830,7 +830,7 @@ public class toolsFrom : TTUIPage
         base.Hide();
     }
 
-    public void fenXiangTiShi(int leishi)
+    public static void fenXiangTiShi(int leishi)
     {
         TTUIPage.ShowPage<GameTSFrom>();
         if (LanguageService.Instance.Language.Name == "Arabic") //阿拉伯

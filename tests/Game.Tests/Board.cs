@@ -67,6 +67,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_Blue_Eats_A_Level_Ten_Red_And_Play_Goes_On()
+        {
+            Begin("B10 R10 Y1 B1 Y2 / B1 R2 Y2 B2 R1 / Y1 B1 R1 Y2 B3 / R1 Y1 B1 R2 Y1 / B2 R1 Y1 B1 R3");
+            Drag(0, 4, 50, 0);
+            Assert.Matches("^[RYB]\\d+ B10 Y1 B1 Y2 / ", Rows());
+            Drag(3, 3, -50, 0);  // B2 eats Y2
+            Assert.Matches(" / B1 R2 B2 R1 [RYB]\\d+ / ", Rows());
+        }
+
+        [Fact]
         public void Refused_Moves_Show_Their_Message()
         {
             string rows = "Y1 Y1 B2 B1 Y3 / B1 R2 Y2 B2 R1 / Y1 B1 R1 Y2 B3 / R1 Y1 B1 R2 Y1 / B2 R1 Y1 B1 R3";

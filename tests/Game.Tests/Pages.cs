@@ -21,8 +21,7 @@ namespace Game.Tests
             Pref("PLCount", 2);
             Pref("ThunderstoneNum", 5);
             Start();
-            // The share reward goes through the tools page (test.ShareCallBack), so it has been opened.
-            Do("wait 4", "click " + Main + "/header/list", "wait 1", "page GameOverLowForm", "click " + Pop + "GameOverLow(Clone)/Image/cloaseButton");
+            Do("wait 4", "page GameOverLowForm", "click " + Pop + "GameOverLow(Clone)/Image/cloaseButton");
             Do("click " + Shop + "item1", "wait 1");
             Assert.Equal(15, PlayerPrefs.GetInt("ThunderstoneNum"));
             Assert.Equal(10, PlayerPrefs.GetInt("SeeCMCount"));
@@ -32,6 +31,7 @@ namespace Game.Tests
             Do("click " + Shop + "item2", "wait 1");
             Assert.Equal(35, PlayerPrefs.GetInt("ThunderstoneNum"));
             Assert.Equal(1, PlayerPrefs.GetInt("FXCount"));
+            Assert.Equal("天罚+20", Text(Notice));
             Do("click " + Shop + "item2");
             Assert.Equal("您本日分享次数已达上限，请次日再来分享。", Text(Notice));
             Do("click " + Shop + "item3");

@@ -24,12 +24,15 @@ namespace Game.Tests
             Start();
             Do("wait 3");
             int yellows = Count('Y', "Y1");
+            int[] reds = Enumerable.Range(0, 25).Where(i => Tile(i / 5, i % 5)[0] == 'R').ToArray();
             Do("click " + Power, "wait 2");
             Assert.Equal("1", Text(Power + "/Text"));
             Assert.Equal(7, Count('R'));
             Assert.Equal(yellows + 1, Count('Y', "Y1"));
             // Every level-1 yellow, the new one too, shows its art.
             Assert.Equal(yellows + 1, Regex.Matches(Do("show " + Main + "/GridPanle"), "/icon sprite=yellow1").Count);
+            // The new tile, in a red's place, has faded in.
+            Assert.Single(reds, i => Tile(i / 5, i % 5) == "Y1" && global::Grid._grid.gridNodeList[i / 5, i % 5].item.color.a == 1);
         }
 
         [Fact]
