@@ -47,8 +47,6 @@ public static class Scene
         {
             audio.clip[i] = Player.Clip("clip" + i);
         }
-        // The music source holds the background music, clip 7 (AudioMan.playBack plays what it holds).
-        ui.GetComponents<AudioSource>()[1].clip = audio.clip[7];
         ui.AddComponent<OopPool>();
         ui.AddComponent<lanuageManage>();
         ui.AddComponent<StarGame>();

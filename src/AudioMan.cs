@@ -34,9 +34,10 @@ public class AudioMan : MonoBehaviour
     public void playBack(AudioClip clip)
     {
 
-        // Plays whatever clip is already assigned to the second AudioSource.
+        // The second AudioSource takes the given clip and plays it.
         if (PlayerPrefs.GetInt("CheckYY") == 0)
         {
+            _AudioSourceArray[1].clip = clip;
             _AudioSourceArray[1].Play();
         }
 

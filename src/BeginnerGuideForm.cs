@@ -186,7 +186,8 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 			// no further steps.
 			PlayerPrefs.SetInt("NewYDLevel", 13);
 			base.transform.Find("Panel2").gameObject.SetActive(value: true);
-			base.transform.Find("Imagehand").gameObject.SetActive(value: false);
+			// Hides the hand and stops its loop, which would otherwise run on after the page closes.
+			killDoTween(new Vector3(0f, 40f, 0f));
 			base.transform.Find("item3").gameObject.SetActive(value: false);
 			// The main screen is activated and the grid reloaded only after the fade ends, and the
 			// page closes last.
@@ -367,9 +368,11 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// <summary>
 	/// Loops until the tweens are killed: move along X, flash to clear, restore colour, jump back
 	/// to startpos, then repeat with a 2 second delay. initPos is passed through but not used.
+	/// A loop still driving the hand is killed first, so only one loop runs at a time.
 	/// </summary>
 	private void gotoAniamtion(Transform tfa, float fromx, Vector3 startpos, Vector3 initPos, float delayTime)
 	{
+		killDoTween(startpos);
 		tfa.gameObject.SetActive(value: true);
 		tfa.DOLocalMoveX(fromx, 0.5f).OnComplete(delegate
 		{
@@ -388,6 +391,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// </summary>
 	private void gotoAniamtionY(Transform tfa, float fromx, Vector3 startpos, Vector3 initPos)
 	{
+		killDoTween(startpos);
 		tfa.gameObject.SetActive(value: true);
 		tfa.DOLocalMoveY(fromx, 0.5f).OnComplete(delegate
 		{

@@ -619,10 +619,12 @@ public class CommandSerch : MonoBehaviour
         gbquanquan.GetComponent<Image>().color = temp;
         gbquanquan.transform.SetParent(main);
         gbquanquan.transform.localScale = UnityEngine.Vector3.one;
+        // The fades return the objects of this bubble, and the bubble's own fade ends its showing.
+        GameObject qq = gbquanquan, qp = gb;
         gbquanquan.GetComponent<Image>().DOFade(0, 0.5f).SetDelay(4f).
-            OnComplete(delegate () { OopPool.Return(gbquanquan); });
+            OnComplete(delegate () { OopPool.Return(qq); });
         gb.GetComponent<CanvasGroup>().DOFade(0, 0.5f).SetDelay(4f).
-            OnComplete(delegate () { OopPool.Return(gb); });
+            OnComplete(delegate () { isShow = false; OopPool.Return(qp); });
     }
 
 

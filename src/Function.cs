@@ -16,16 +16,16 @@ public class Function
 	{
 		// Only the contents of dir are removed; dir itself stays. Subfolders are emptied
 		// depth-first before Directory.Delete, which without the recursive flag throws on a
-		// non-empty folder.
+		// non-empty folder, so a subfolder that keeps an svn entry stays.
 		foreach (string d in Directory.GetFileSystemEntries(dir))
 		{
 			if (File.Exists(d))
 			{
-				// Any entry whose path contains "svn" ends the whole call, so entries enumerated
-				// after it in this folder are left in place.
-				if (d.Contains("svn"))
+				// An entry whose own name contains "svn" is kept; the entries after it are still
+				// removed.
+				if (Path.GetFileName(d).Contains("svn"))
 				{
-					return;
+					continue;
 				}
 				FileInfo fi = new FileInfo(d);
 				// The attribute flags print as names, for example "ReadOnly, Archive". File.Delete
@@ -38,16 +38,19 @@ public class Function
 			}
 			else
 			{
-				if (d.Contains("svn"))
+				if (Path.GetFileName(d).Contains("svn"))
 				{
-					return;
+					continue;
 				}
 				DirectoryInfo d1 = new DirectoryInfo(d);
 				if (d1.GetFileSystemInfos().Length != 0)
 				{
 					DeleteFolder(d1.FullName);
 				}
-				Directory.Delete(d);
+				if (d1.GetFileSystemInfos().Length == 0)
+				{
+					Directory.Delete(d);
+				}
 			}
 		}
 		

@@ -33,16 +33,13 @@ public class GameOverHightFrom : TTUIPage
         }
         transform.Find("Image/cloaseButton").GetComponent<Button>().onClick.AddListener(() =>
         {
-            // The action is chosen from the button's current label, so this branch depends on
-            // Refresh writing exactly these strings; a label in any other language matches neither
-            // test and the tap does nothing.
-            string str = transform.Find("Image/cloaseButton/Text").GetComponent<Text>().text;
-
-            if (str == "购买天罚")
+            // The action follows the same test as Refresh's label: too few stones for needLS opens
+            // the shop, else the lightning is summoned, whatever the language.
+            if (lpro.Getthunderstone() < needLS)
             {
                 ShowPage<toolsFrom>();
             }
-            else if(str.IndexOf("召唤闪电")>=0)
+            else
             {
                 thrrShow(true);
             }
@@ -125,15 +122,14 @@ public class GameOverHightFrom : TTUIPage
             }
         }
 
-        // Caps the number of cells changed at 7; with 4 monster cells only 4 loops run, with 0 none
-        // run.
+        // Caps the number of cells changed at 7; with 4 monster cells only 4 loops run.
         int t = 7;
         if (list.Count < t)
         {
             t = list.Count;
         }
-        // Each loop step calls completeFinsh once, so t must not exceed list.Count or the random
-        // pick would index an empty list.
+        // Each loop step calls completeFinsh once, so t must not exceed list.Count; with 0 cells
+        // the tween still runs one loop, and completeFinsh then finds the list empty.
         transform.Find("ld").DOScaleY(0.5f, 1).SetDelay(1)
                  .SetLoops(t)
                  .OnStepComplete(() =>
@@ -147,6 +143,10 @@ public class GameOverHightFrom : TTUIPage
     {
 
         // Picks and removes one cell per call, so no cell is changed twice.
+        if (list.Count == 0)
+        {
+            return;
+        }
         int ne = UnityEngine.Random.Range(0, list.Count);
         CommandSerch._CommandSerch.DestroyObj(null, list[ne]);
         CommandSerch._CommandSerch.createItem(list[ne]);
@@ -252,8 +252,9 @@ public class GameOverHightFrom : TTUIPage
 			msg3 = "購買天罰";
 			msg4 = "如您要使用閃電，需要{0}個天罰。";
 		}
-        // num is revives used: 0, 1, 2 price 10, 15, 20 and show 3, 2, 1 left; 3 or more writes no
-        // text and keeps the old needLS.
+        // num is revives used: 0, 1, 2 price 10, 15, 20 and show 3, 2, 1 left; 3 or more shows 0
+        // left, keeps the old needLS and hides the summon/buy button.
+        transform.Find("Image/cloaseButton").gameObject.SetActive(num < 3);
         switch (num)
         {
             case 0:
@@ -300,7 +301,7 @@ public class GameOverHightFrom : TTUIPage
 				}
                 break;
             default:
-
+                transform.Find("Image/SurplusLS").GetComponent<Text>().text = string.Format(msg1, 0, needLS, sum);
                 break;
         }
 

@@ -17,6 +17,10 @@ public class GameOverSettlementForm : TTUIPage
     /// Set to 1 when any bonus button is tapped; decides which event Cancel logs.
     /// </summary>
     int k = 0;
+    /// <summary>
+    /// Set once the rank reward of this game is paid; Cancel, which starts the next game, clears it.
+    /// </summary>
+    bool isReward = false;
     LevelDataProxy lp;
     LevelDataProxy lpro;
     private Dictionary<int, string> _dic = new Dictionary<int, string>();
@@ -129,6 +133,7 @@ public class GameOverSettlementForm : TTUIPage
                 TJAnalyze.Events("JSZWYCDJLS");
             }
             k = 0;
+            isReward = false;
             // Starts a new board before closing, so Cancel is the only way out that resets the
             // grid.
             transform.parent.parent.Find("NormalRoot/Main(Clone)/GridPanle").GetComponent<Grid>().ReloadNew1();
@@ -251,7 +256,7 @@ public class GameOverSettlementForm : TTUIPage
     }
 
     /// <summary>
-    /// Grants i currency on every call, so each Refresh pays the rank reward again.
+    /// Grants i currency once a game, so showing the page again does not pay the rank reward twice.
     /// </summary>
     public void setInfo(string level, int i)
     {
@@ -287,6 +292,10 @@ public class GameOverSettlementForm : TTUIPage
 
 
         // The reward is added even when no language matched and no text was written.
-        addthund(i);
+        if (!isReward)
+        {
+            isReward = true;
+            addthund(i);
+        }
     }
 }

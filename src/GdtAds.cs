@@ -77,9 +77,9 @@ public class GdtAds : BaseAds<GdtAds>
 				break;
 			case "onNoAD":		//未展示插屏
 				Debug.Log("无插屏广告");
-				// Asks for another interstitial with no callback, which clears finishtodo, so the
-				// caller's callback never runs.
-				ShowInterstitial();
+				// Asks for another interstitial and hands the waiting callback on, so it still runs
+				// when that ad closes.
+				ShowInterstitial(finishtodo);
 				break;
 			case "onADClose":
 				Debug.Log("关闭插屏广告!执行回调方法");

@@ -388,7 +388,6 @@ public class Grid : MonoBehaviour
 
     IEnumerator OnDrawImage1(Grid.positionMoveLeverOrStart ls)
     {
-        Image obj;
         for (int i = 0; i < gridXnodeNum; i++)
         {
             for (int j = 0; j < gridYnodeNum; j++)
@@ -396,7 +395,8 @@ public class Grid : MonoBehaviour
                 ItemData t = gridNodeList[i, j];
                 //生成图片
                 int TztYPe = Random.Range(0, 3);
-                obj = Instantiate(img[TztYPe]);
+                // A variable of each pass, so every fade below keeps its own tile.
+                Image obj = Instantiate(img[TztYPe]);
                 // The name is the sum of the coordinates, so cells (1,2) and (2,1) both get "3".
                 // The name does not identify a tile.
                 obj.gameObject.name = (t._nodeX + t._nodeY).ToString();

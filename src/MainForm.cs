@@ -69,7 +69,7 @@ public class MainForm : TTUIPage
             isCanFX = false;
             // From() makes the button start at this scale and return to its own, and isCanFX
             // blocks repeat taps until the 0.5 s tween ends.
-            transform.Find("header/list2").DOScale(new Vector3(1.2f,0,0),0.5f).From().OnComplete(()=> {
+            transform.Find("header/list2").DOScale(new Vector3(1.2f,1.2f,1.2f),0.5f).From().OnComplete(()=> {
                 isCanFX = true;
             });
             Debug.Log("广告2");
@@ -186,10 +186,10 @@ public class MainForm : TTUIPage
                     {
                         ((GameTSFrom)TTUIPage.allPages["GameTSFrom"]).reshContent("提示", "暂无广告！");
                     }
+                    return;
                 }
 
-                // The interstitial is requested even when none was reported available; only its
-                // completion callback grants the 2 charges.
+                // Only the interstitial's completion callback grants the 2 charges.
                 TJSDK.ShowInterstitial(()=> {
                     PlayerPrefs.SetInt("nowzzCount", 2);
                     nowzz = 2;

@@ -32,6 +32,8 @@ public class TJAdMob
         nativeAdView.OnAdFailedToLoad += (sender, args) => {
             Debug.Log("why Failed???");
             Debug.Log("Message = " + args.Message);
+            // Drops the failed view, so the next call loads a new one.
+            CloseNativeAdView();
         };
     }
     public static void CloseNativeAdView()

@@ -68,8 +68,8 @@ public class TaskControl : MonoBehaviour
                 lp = (LevelDataProxy)PureMVC.Patterns.Facade.Instance.RetrieveProxy("LevelDataProxy");
                 UpdateTaskLoad();
             }
-            www.Dispose();
         }
+        www.Dispose();
     }
 
 

@@ -89,6 +89,12 @@ public class UmengSocial : MonoBehaviour {
     /// </summary>
     public static void Share(string title, string text, string image, string url,Action a)
     {
+        // iOS shares through the UmengShare kit that Start set up; umengSocial is Android's only.
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            UmengShare.OpenSharePlateform(text, image, title, url, a);
+            return;
+        }
         //微信朋友圈分享
         umengSocial.Call("SetShareContent", 1, title, text + url, image, null);
         //微信分享

@@ -14,7 +14,9 @@ public class dakangForm : TTUIPage {
     }
     public override void Refresh() {
 
-        // Alpha is reset first, because the previous showing ended at 0.
+        // A fade still pending from an earlier showing is killed, and alpha is reset, because the
+        // previous showing ended at 0.
+        gameObject.GetComponent<CanvasGroup>().DOKill();
         gameObject.GetComponent<CanvasGroup>().alpha = 1;
         gameObject.GetComponent<CanvasGroup>().DOFade(0, 0.2f).SetDelay(2).OnComplete(() => {
 

@@ -297,6 +297,7 @@ public class toolsFrom : TTUIPage
                     {
                         ((GameTSFrom)(TTUIPage.allPages["GameTSFrom"])).reshContent("提示", "暂无广告！");
                     }
+                    return;
                 }
                 TJSDK.ShowInterstitial(()=>
                 {

@@ -15,13 +15,14 @@ public class touchControl : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
     {
         //记录每天的数据 过天归零
         int saveDay = PlayerPrefs.GetInt("NowTime");
-        int todayDay = System.DateTime.Now.Day;
+        // Year and day of the year, so the same day-of-month in a later month is a new day too.
+        int todayDay = System.DateTime.Now.Year * 1000 + System.DateTime.Now.DayOfYear;
         if (saveDay != todayDay)
         {
             PlayerPrefs.SetInt("SeeCMCount", 0);
             PlayerPrefs.SetInt("FXCount", 0);
             PlayerPrefs.SetInt("PLCount", 0);
-            PlayerPrefs.SetInt("NowTime", System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("NowTime", todayDay);
         }
     }
     /// <summary>

@@ -160,9 +160,9 @@ public class UnityXMLHelper : MonoBehaviour
                 // A failed request or empty text ends silently with no board drawn.
                 ParseXml(www);
             }
-            //释放内存
-            www.Dispose();
         }
+        //释放内存
+        www.Dispose();
     }
 
     /// <summary>

@@ -77,6 +77,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_Bubble_That_Faded_Out_Goes_Back_To_The_Pool_Once()
+        {
+            Begin(Base);
+            Drag(0, 2, 50, 0, 5);   // B1 eats R1: the bubble shows, then fades out by itself
+            Drag(1, 1, 50, 0);      // B2 + B2
+            var pool = (System.Collections.IDictionary)typeof(OopPool).GetField("pool", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.Single((System.Collections.IList)pool["Imageqipao(Clone)"]);
+        }
+
+        [Fact]
         public void Refused_Moves_Show_Their_Message()
         {
             string rows = "Y1 Y1 B2 B1 Y3 / B1 R2 Y2 B2 R1 / Y1 B1 R1 Y2 B3 / R1 Y1 B1 R2 Y1 / B2 R1 Y1 B1 R3";

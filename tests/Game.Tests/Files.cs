@@ -54,6 +54,14 @@ namespace Game.Tests
             Write("kept/tag.svn");
             Function.DeleteFolder(P("kept"));
             Assert.True(File.Exists(P("kept/tag.svn")));
+            // Only an entry's own name counts, and the entries after a kept one still go.
+            Write("svnwork/.svn/e");
+            Write("svnwork/sub/.svn/f");
+            Write("svnwork/sub/g.txt");
+            Write("svnwork/z.txt");
+            Function.DeleteFolder(P("svnwork"));
+            Assert.Equal(new[] { ".svn", "sub" }, Directory.GetFileSystemEntries(P("svnwork")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { ".svn" }, Directory.GetFileSystemEntries(P("svnwork/sub")).Select(Path.GetFileName));
 
             Write("AndroidManifest.xml", "<manifest xmlns:android=\"http://schemas.android.com/apk/res/android\"><application>" +
                 "<meta-data android:name=\"CHANNEL\" android:value=\"a\"/><meta-data android:name=\"KEY\" android:value=\"k\"/>" +

@@ -59,6 +59,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void After_The_Ad_Revive_And_Two_Paid_Ones_No_Lightning_Is_Offered()
+        {
+            Stones(55);
+            Begin(Stuck);
+            Do("wait 3", "click " + Revive + "lookCM", "wait 8");
+            Do("click " + Revive + "cloaseButton", "wait 8", "click " + Revive + "cloaseButton", "wait 8");
+            Assert.Equal("剩余次数(0/3)\\n需要20个天罚(您现在有20个)", Text(Revive + "SurplusLS"));
+            Assert.Null(Text(Revive + "cloaseButton/Text"));
+            Assert.Contains("= " + Revive + "Cancel button", Do("show " + Revive + "Cancel"));
+        }
+
+        [Fact]
+        public void In_English_The_Lightning_Button_Revives()
+        {
+            Stones(12);
+            Begin(Stuck);
+            Language.LanguageService.Instance.Language = new Language.LanguageInfo("English");
+            Do("wait 3");
+            Assert.Equal("Summon Lightning (-10)", Text(Revive + "cloaseButton/Text"));
+            Do("click " + Revive + "cloaseButton", "wait 8");
+            Assert.Equal(1, PlayerPrefs.GetInt("ResurrectionNum"));
+            Assert.Equal("2", Text("UIRoot/lsNum"));
+        }
+
+        [Fact]
         public void Too_Few_Stones_Open_The_Tools_Shop()
         {
             Stones(9);
@@ -79,6 +104,8 @@ namespace Game.Tests
             Assert.Equal("排名:B+", Text(Settle + "Text"));
             Assert.Equal("奖赏:您获得3个天罚!", Text(Settle + "Text (1)"));
             Assert.Equal("3", Text("UIRoot/lsNum"));
+            Do("page GameOverSettlementForm");   // shown again, as the third game over does: after its ad and 2 s later
+            Assert.Equal("3", Text("UIRoot/lsNum"));
             string page = Do("show UIRoot/PopupRoot");
             Assert.Single(new[] { "givePF", "fengxiang", "seeCM" }, o => page.Contains("Image/" + o + " button"));
             Do("click " + Settle + "Cancel", "wait 6");
@@ -87,6 +114,10 @@ namespace Game.Tests
             Assert.Equal(25, Saved("CoverRecord").Split('|').Length);
             Assert.Equal("0亿", Text("UIRoot/scrores"));
             Assert.Equal(0, PlayerPrefs.GetInt("Screors"));
+            // The next game's settlement pays its own reward.
+            ((LevelDataProxy)PureMVC.Patterns.Facade.Instance.RetrieveProxy("LevelDataProxy"))._data.Screors = 600;
+            Do("page GameOverSettlementForm");
+            Assert.Equal("4", Text("UIRoot/lsNum"));
         }
     }
 }

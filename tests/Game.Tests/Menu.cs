@@ -18,7 +18,7 @@ namespace Game.Tests
 
         void OpenShop()
         {
-            Pref("NowTime", DateTime.Now.Day);
+            Pref("NowTime", DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear);
             Start();
             Do("wait 3", "click " + Main + "/header/list", "wait 1", "click " + Tools + "/Panel", "wait 0.5");
         }
@@ -111,7 +111,7 @@ namespace Game.Tests
             Start();
             string[] prefs = Prefs();
             foreach (string key in new[] { "SeeCMCount", "FXCount", "PLCount" }) Assert.Contains("int\t" + key + "\t0", prefs);
-            Assert.Contains("int\tNowTime\t" + DateTime.Now.Day, prefs);
+            Assert.Contains("int\tNowTime\t" + (DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear), prefs);
         }
 
         [Fact]

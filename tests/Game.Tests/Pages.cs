@@ -16,7 +16,7 @@ namespace Game.Tests
         public void The_Shop_Opens_From_The_Low_Game_Over_Page_And_Pays_Within_Its_Limits()
         {
             Later();
-            Pref("NowTime", DateTime.Now.Day);
+            Pref("NowTime", DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear);
             Pref("SeeCMCount", 9);
             Pref("PLCount", 2);
             Pref("ThunderstoneNum", 5);

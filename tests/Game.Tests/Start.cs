@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -42,6 +44,8 @@ namespace Game.Tests
             Do("wait 4");
             Assert.Equal(25, Saved("CoverRecord").Split('|').Length);
             Assert.Equal("合并蓝板", Text(Task + "taskTitle"));
+            // Every tile has faded in.
+            Assert.DoesNotContain(" color=", Do("show " + Main + "/GridPanle"));
         }
 
         [Fact]
@@ -81,6 +85,20 @@ namespace Game.Tests
             Step(0, "item3", 300, 0, 2, 4);
             Step(0, "item3 (1)", 0, -300, 2, 3);
             Step(0, "item3 (1)", 0, 300, 3, 4);
+        }
+
+        [Fact]
+        public void A_Swipe_While_A_Tile_Spins_In_Leaves_One_Hand_Loop()
+        {
+            Start();
+            // Step 4's tile spins for 0.5 s before its hand loop starts; step 9 starts another.
+            Step(7.1, "item2", 300, 0, 1, 6.5);
+            Assert.Equal("您的证据", Text(Guide + "/Text"));
+            // The tweens that drive the hand, from the DOTween stand-in's list.
+            Transform hand = TinyTeam.UI.TTUIPage.allPages["BeginnerGuideForm"].transform.Find("Imagehand");
+            var tweens = (IList)typeof(DG.Tweening.Tween).Assembly.GetType("DG.Tweening.TweenRunner").GetField("tweens", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            FieldInfo target = typeof(DG.Tweening.Tween).GetField("target", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Single(tweens.Cast<object>(), t => target.GetValue(t) == (object)hand || target.GetValue(t) == (object)hand.GetComponent<UnityEngine.UI.Image>());
         }
 
         /// <summary>Waits, swipes a tutorial tile, waits, and checks the stage reached.</summary>
