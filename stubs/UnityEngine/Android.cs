@@ -5,7 +5,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    // Marks the stand-in of a Java class (E18).
+    // Marks the stand-in of a Java class.
     [AttributeUsage(AttributeTargets.Class)]
     internal sealed class JavaClassAttribute : Attribute
     {

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    // Placeholders with a name (E13), made by the player.
+    // Placeholders with a name, made by the player.
     public sealed class Sprite : Object { }
     public sealed class AudioClip : Object { }
 
@@ -42,7 +42,7 @@ namespace UnityEngine
         }
     }
 
-    // E12: reads the file (a file:// prefix stripped) at once; yielding it waits one frame.
+    // Reads the file (a file:// prefix stripped) at once; yielding it waits one frame.
     public sealed class WWW : IDisposable
     {
         public string text { get; } = "";

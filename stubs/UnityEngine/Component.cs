@@ -14,7 +14,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
-        // Copies this component's state into its Instantiate copy (E7); map gives the copies of the
+        // Copies this component's state into its Instantiate copy; map gives the copies of the
         // objects of the copied tree.
         internal virtual void CopyTo(Component copy, Dictionary<Object, Object> map) { }
     }
@@ -23,13 +23,13 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        // Game scripts are copied field by field (E7).
+        // Game scripts are copied field by field.
         internal override void CopyTo(Component copy, Dictionary<Object, Object> map)
         {
             Engine.CopyFields(this, copy, GetType(), map);
         }
 
-        // The first step runs at once (E5).
+        // The first step runs at once.
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -49,7 +49,7 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
     }
 
-    // A running coroutine (E5).
+    // A running coroutine.
     public sealed class Coroutine
     {
         internal MonoBehaviour owner;

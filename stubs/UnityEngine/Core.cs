@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    // Simulated: each frame adds a fixed 1/30 s (E6).
+    // Simulated: each frame adds a fixed 1/30 s.
     public static class Time
     {
         internal const float step = 1f / 30;
@@ -21,7 +21,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
     }
 
-    // E9: PlayerPrefs.txt in persistentDataPath, a line "type<TAB>key<TAB>value" each.
+    // PlayerPrefs.txt in persistentDataPath, a line "type<TAB>key<TAB>value" each.
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -73,7 +73,6 @@ namespace UnityEngine
     public enum RuntimePlatform { IPhonePlayer, Android }
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
-    // E10.
     public static class Application
     {
         internal static string dataFolder = Path.GetFullPath("save");
@@ -88,7 +87,6 @@ namespace UnityEngine
         public static void CancelQuit() { }
     }
 
-    // E11.
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
@@ -112,7 +110,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape, Home, Q, W }
 
-    // E14: a key is down in the frame after the player's `key`.
+    // A key is down in the frame after the player's `key`.
     public static class Input
     {
         internal static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // E14: prints what it plays.
+    // Prints what it plays.
     public sealed class AudioSource : Component
     {
         public AudioClip clip { get; set; }

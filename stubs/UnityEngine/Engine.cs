@@ -22,7 +22,7 @@ namespace UnityEngine
             inFrame = false;
         }
 
-        // ---- messages (E4): found by name whatever their access, up the class chain ----
+        // ---- messages: found by name whatever their access, up the class chain ----
 
         const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -162,7 +162,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour b && b.started && Alive(b)) Send(b, message, args);
         }
 
-        // ---- coroutines (E5) ----
+        // ---- coroutines ----
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
         {
@@ -211,7 +211,7 @@ namespace UnityEngine
             }
         }
 
-        // ---- Destroy (E4: at the end of the frame) ----
+        // ---- Destroy (at the end of the frame) ----
 
         internal static void DestroyLater(Object o) { if (!toDestroy.Contains(o)) toDestroy.Add(o); }
 
@@ -251,7 +251,7 @@ namespace UnityEngine
             components.Remove(c);
         }
 
-        // ---- Instantiate (E7) ----
+        // ---- Instantiate ----
 
         internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {

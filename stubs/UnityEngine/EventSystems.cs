@@ -7,7 +7,7 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject { get; set; }
     }
 
-    // E16: made by the player's `drag`.
+    // Made by the player's `drag`.
     public class PointerEventData
     {
         internal PointerEventData() { }

@@ -32,7 +32,7 @@ namespace UnityEngine.Events
             foreach (var l in listeners.ToArray()) l();
         }
 
-        // Instantiate copies the persistent listeners, pointing into the copy (E7).
+        // Instantiate copies the persistent listeners, pointing into the copy.
         internal void CopyTo(UnityEvent copy, Dictionary<Object, Object> map)
         {
             foreach (var p in persistent)

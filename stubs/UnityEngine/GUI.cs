@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public sealed class GUILayoutOption { }
 
-    // E19: a button is pressed once when the player's `gui LABEL` is pending.
+    // A button is pressed once when the player's `gui LABEL` is pending.
     public static class GUILayout
     {
         internal static readonly List<string> pending = new List<string>();

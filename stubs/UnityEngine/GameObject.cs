@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, true) { }
 
-        // inScene false: a prefab or a part of one (E1).
+        // inScene false: a prefab or a part of one.
         internal GameObject(string name, bool inScene)
         {
             this.name = name;
@@ -54,7 +54,7 @@ namespace UnityEngine
             return c;
         }
 
-        // Built-in UI and device components are added when missing (E2), game scripts are not.
+        // Built-in UI and device components are added when missing, game scripts are not.
         static readonly Type[] builtIn = { typeof(Text), typeof(Image), typeof(Button), typeof(InputField),
             typeof(CanvasGroup), typeof(ParticleSystem) };
 

@@ -73,7 +73,7 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
     }
 
-    // E15: Range(int) excludes max and returns min when max <= min; Range(float) includes both.
+    // Range(int) excludes max and returns min when max <= min; Range(float) includes both.
     public static class Random
     {
         static readonly System.Random rng = new System.Random();

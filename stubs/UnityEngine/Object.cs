@@ -13,7 +13,7 @@ namespace UnityEngine
 
         static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
-        // A destroyed object compares equal to null and converts to false (E8).
+        // A destroyed object compares equal to null and converts to false.
         public static bool operator ==(Object a, Object b)
         {
             if (Dead(a) || Dead(b)) return Dead(a) && Dead(b);

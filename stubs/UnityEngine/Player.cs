@@ -42,7 +42,7 @@ namespace UnityEngine
             PlayerPrefs.Load();
         }
 
-        // A GameObject outside the scene: no Awake/Start/Update, not shown (E1).
+        // A GameObject outside the scene: no Awake/Start/Update, not shown.
         public static GameObject Prefab(string name) { return new GameObject(name, false); }
 
         // Resources.Load(resourcePath) returns prefab.
@@ -63,7 +63,7 @@ namespace UnityEngine
             Exceptions.Add(e);
         }
 
-        // Delivered at the start of the next frame (E17).
+        // Delivered at the start of the next frame.
         internal static void UnitySendMessage(string objectName, string method, string arg) { messages.Add((objectName, method, arg)); }
 
         // ---- frames ----
@@ -176,7 +176,7 @@ namespace UnityEngine
             Handled(() => Handle<IEndDragHandler>(target, h => h.OnEndDrag(data)));
         }
 
-        // The event goes to the handlers on the target, else on its nearest ancestor that has one (E16).
+        // The event goes to the handlers on the target, else on its nearest ancestor that has one.
         static void Handle<T>(GameObject target, Action<T> call)
         {
             for (var t = target.transform; t != null; t = t.parent)
@@ -211,7 +211,7 @@ namespace UnityEngine
 
         static List<GameObject> ActiveChildren(GameObject g)
         {
-            // ReferenceEquals: a destroyed object compares equal to null (E8) but is not "no parent".
+            // ReferenceEquals: a destroyed object compares equal to null but is not "no parent".
             return ReferenceEquals(g, null) ? Engine.roots.Where(r => r.active).ToList()
                              : g.transform.children.Select(c => c.gameObject).Where(c => c.active).ToList();
         }

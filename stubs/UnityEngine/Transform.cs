@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // Every transform is a RectTransform (E3). World position = parent's world position + parent's
+    // Every transform is a RectTransform. World position = parent's world position + parent's
     // lossy scale × localPosition; rotation plays no part in it.
     public class Transform : Component
     {
@@ -72,7 +72,7 @@ namespace UnityEngine
             }
         }
 
-        // Walks '/'-separated names through direct children, creating each missing one (E2).
+        // Walks '/'-separated names through direct children, creating each missing one.
         public Transform Find(string path)
         {
             Transform t = this;
