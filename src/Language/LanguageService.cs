@@ -11,7 +11,7 @@ namespace Language
 
         private LanguageService()
         {
-            Language = LanguageInfo.English;
+            Language = LanguageInfo.Chinese;
         }
     }
 }

@@ -433,7 +433,7 @@ namespace Language
         /// <summary>
         /// 中文
         /// </summary>
-        public static readonly LanguageInfo English =
+        public static readonly LanguageInfo Chinese =
             new LanguageInfo("Chinese");
 
         public string Name;
