@@ -16,7 +16,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// Key is the step number as a string; value holds four '|'-separated translations in the order
 	/// Simplified Chinese, Traditional Chinese, English, Arabic.
 	/// </summary>
-	private Dictionary<string, string> chinese = new Dictionary<string, string>();
+	private Dictionary<string, string> tips = new Dictionary<string, string>();
 
 	private Text tx;
 
@@ -25,7 +25,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// <summary>
 	/// Index of the next tip step to show; UpdateTxt reads it and then increments it.
 	/// </summary>
-	private int l;
+	private int step;
 
 	private LevelDataProxy lp;
 
@@ -34,44 +34,44 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	public BeginnerGuideForm()
 		: base(UIType.PopUp, UIMode.HideOther, UICollider.None)
 	{
-		base.uiPath = "UIPrefab/BeginnerGuide";
-		chinese.Add("0", "游戏规则很简单|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("1", "这是黄板|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("2", "是GDP|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("3", "在游戏中，收集越多越好|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("4", "滑动屏幕，升级GDP|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("5", "升级！|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("6", "匹配相同数目|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("7", "颜色板的价值会上升|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("8", "这是蓝板|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("9", "您的证据|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("10", "级别不够|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("11", "匹配相同数目|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("12", "升级|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("13", "要拿取黄板|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("14", "做得好|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("15", "当您得取黄板|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("16", "得分越高|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("17", "然而有阻碍您的罪恶|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("18", "那是红板|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("19", "这样无法胜利。。。|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("20", "匹配相同数目。。。|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("21", "升级！|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("22", "击退！|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("23", "耶！|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("24", "游戏规则是这样而已！|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("25", "立即开始游戏|這是贓款|This is money|هذه سرقة المال");
-		chinese.Add("-1", "嗨，我是猴子，欢迎来到游戏|這是贓款|This is money|هذه سرقة المال");
+		uiPath = "UIPrefab/BeginnerGuide";
+		tips.Add("0", "游戏规则很简单|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("1", "这是黄板|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("2", "是GDP|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("3", "在游戏中，收集越多越好|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("4", "滑动屏幕，升级GDP|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("5", "升级！|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("6", "匹配相同数目|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("7", "颜色板的价值会上升|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("8", "这是蓝板|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("9", "您的证据|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("10", "级别不够|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("11", "匹配相同数目|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("12", "升级|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("13", "要拿取黄板|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("14", "做得好|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("15", "当您得取黄板|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("16", "得分越高|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("17", "然而有阻碍您的罪恶|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("18", "那是红板|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("19", "这样无法胜利。。。|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("20", "匹配相同数目。。。|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("21", "升级！|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("22", "击退！|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("23", "耶！|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("24", "游戏规则是这样而已！|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("25", "立即开始游戏|這是贓款|This is money|هذه سرقة المال");
+		tips.Add("-1", "嗨，我是猴子，欢迎来到游戏|這是贓款|This is money|هذه سرقة المال");
 		// Constructing the page resets progress to the first stage, so Refresh starts from case 0.
 		PlayerPrefs.SetInt("NewYDLevel", 0);
 	}
 
 	public override void Awake(GameObject go)
 	{
-		tx = base.gameObject.transform.Find("Text").GetComponent<Text>();
-		handl = base.transform.Find("Imagehand").gameObject;
+		tx = gameObject.transform.Find("Text").GetComponent<Text>();
+		handl = transform.Find("Imagehand").gameObject;
 		handl.transform.localPosition = new Vector3(0f, 40f, 0f);
-		handl.SetActive(value: false);
+		handl.SetActive(false);
 	}
 
 	/// <summary>
@@ -80,118 +80,118 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// </summary>
 	public string showWenZi(string str)
 	{
-		string value = string.Empty;
-		if (chinese.TryGetValue(str, out value))
+		string joined = string.Empty;
+		if (tips.TryGetValue(str, out joined))
 		{
 			// Index order must match the layout of the dictionary values: 0 Simplified, 1
 			// Traditional, 2 English, 3 Arabic.
-			string[] array = value.Split('|');
+			string[] translations = joined.Split('|');
 			if (LanguageService.Instance.Language.Name == "Arabic")
 			{
-				return array[3];
+				return translations[3];
 			}
 			if (LanguageService.Instance.Language.Name == "Chinese")
 			{
-				return array[0];
+				return translations[0];
 			}
 			if (LanguageService.Instance.Language.Name == "English")
 			{
-				return array[2];
+				return translations[2];
 			}
 			if (LanguageService.Instance.Language.Name == "TraditionalChinese")
 			{
-				return array[1];
+				return translations[1];
 			}
 		}
 		return string.Empty;
 	}
 
 	/// <summary>
-	/// Runs once per completed fade loop. The l checks pick the steps that also show tiles, panels
+	/// Runs once per completed fade loop. The step checks pick those that also show tiles, panels
 	/// or the hand; other steps only change the text.
 	/// </summary>
 	private void UpdateTxt()
 	{
-		tx.text = showWenZi(l.ToString());
-		if (l == 1)
+		tx.text = showWenZi(step.ToString());
+		if (step == 1)
 		{
-			base.transform.Find("Panel2").gameObject.SetActive(value: true);
-			base.transform.Find("item2").gameObject.SetActive(value: true);
-			base.transform.Find("item2").DOLocalRotate(new Vector3(0f, 360f, 0f), 0.5f, RotateMode.FastBeyond360);
+			transform.Find("Panel2").gameObject.SetActive(true);
+			transform.Find("item2").gameObject.SetActive(true);
+			transform.Find("item2").DOLocalRotate(new Vector3(0f, 360f, 0f), 0.5f, RotateMode.FastBeyond360);
 		}
-		if (l == 4)
+		if (step == 4)
 		{
-			base.transform.Find("item2 (1)").gameObject.SetActive(value: true);
+			transform.Find("item2 (1)").gameObject.SetActive(true);
 			// The hand animation starts only after the tile finishes spinning, so the pointer
 			// appears once the tile is in place.
-			base.transform.Find("item2 (1)").DOLocalRotate(new Vector3(0f, 360f, 0f), 0.5f, RotateMode.FastBeyond360).OnComplete(delegate
+			transform.Find("item2 (1)").DOLocalRotate(new Vector3(0f, 360f, 0f), 0.5f, RotateMode.FastBeyond360).OnComplete(delegate
 			{
-				gotoAniamtion(base.transform.Find("Imagehand"), 250f, new Vector3(0f, 40f, 0f), new Vector3(290f, 440f, 0f), 0.8f);
-				base.transform.Find("Panel1").gameObject.SetActive(value: false);
+				gotoAniamtion(transform.Find("Imagehand"), 250f, new Vector3(0f, 40f, 0f), new Vector3(290f, 440f, 0f), 0.8f);
+				transform.Find("Panel1").gameObject.SetActive(false);
 			});
 		}
-		if (l == 8)
+		if (step == 8)
 		{
-			base.transform.Find("Panel1").gameObject.SetActive(value: true);
-			base.transform.Find("item3").gameObject.SetActive(value: true);
-			base.transform.Find("item3").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360);
+			transform.Find("Panel1").gameObject.SetActive(true);
+			transform.Find("item3").gameObject.SetActive(true);
+			transform.Find("item3").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360);
 		}
-		if (l == 9)
+		if (step == 9)
 		{
-			gotoAniamtion(base.transform.Find("Imagehand"), 250f, new Vector3(0f, 40f, 0f), new Vector3(290f, 440f, 0f), 0.8f);
-			base.transform.Find("Panel1").gameObject.SetActive(value: false);
+			gotoAniamtion(transform.Find("Imagehand"), 250f, new Vector3(0f, 40f, 0f), new Vector3(290f, 440f, 0f), 0.8f);
+			transform.Find("Panel1").gameObject.SetActive(false);
 		}
-		if (l == 11)
+		if (step == 11)
 		{
-			base.transform.Find("Panel1").gameObject.SetActive(value: true);
-			base.transform.Find("item3 (1)").gameObject.SetActive(value: true);
-			base.transform.Find("item3 (1)").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360).OnComplete(delegate
+			transform.Find("Panel1").gameObject.SetActive(true);
+			transform.Find("item3 (1)").gameObject.SetActive(true);
+			transform.Find("item3 (1)").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360).OnComplete(delegate
 			{
-				gotoAniamtionY(base.transform.Find("Imagehand"), 70f, new Vector3(0f, -180f, 0f), new Vector3(290f, 440f, 0f));
-				base.transform.Find("Panel3").gameObject.SetActive(value: false);
+				gotoAniamtionY(transform.Find("Imagehand"), 70f, new Vector3(0f, -180f, 0f), new Vector3(290f, 440f, 0f));
+				transform.Find("Panel3").gameObject.SetActive(false);
 			});
 		}
-		if (l == 13)
+		if (step == 13)
 		{
-			base.transform.Find("Panel3").gameObject.SetActive(value: true);
-			gotoAniamtion(base.transform.Find("Imagehand"), 250f, new Vector3(0f, 40f, 0f), new Vector3(290f, 440f, 0f), 0.8f);
-			base.transform.Find("Panel1").gameObject.SetActive(value: false);
+			transform.Find("Panel3").gameObject.SetActive(true);
+			gotoAniamtion(transform.Find("Imagehand"), 250f, new Vector3(0f, 40f, 0f), new Vector3(290f, 440f, 0f), 0.8f);
+			transform.Find("Panel1").gameObject.SetActive(false);
 		}
-		if (l == 18)
+		if (step == 18)
 		{
-			base.transform.Find("Panel1").gameObject.SetActive(value: true);
-			base.transform.Find("item1").gameObject.SetActive(value: true);
-			base.transform.Find("item1").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360);
+			transform.Find("Panel1").gameObject.SetActive(true);
+			transform.Find("item1").gameObject.SetActive(true);
+			transform.Find("item1").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360);
 		}
-		if (l == 19)
+		if (step == 19)
 		{
-			base.transform.Find("item3 (2)").gameObject.SetActive(value: true);
-			base.transform.Find("item3 (2)").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360).OnComplete(delegate
+			transform.Find("item3 (2)").gameObject.SetActive(true);
+			transform.Find("item3 (2)").DOLocalRotate(new Vector3(0f, 360f, 0f), 1f, RotateMode.FastBeyond360).OnComplete(delegate
 			{
-				gotoAniamtionY(base.transform.Find("Imagehand"), 70f, new Vector3(240f, -180f, 0f), new Vector3(290f, 160f, 0f));
-				base.transform.Find("Panel4").gameObject.SetActive(value: false);
+				gotoAniamtionY(transform.Find("Imagehand"), 70f, new Vector3(240f, -180f, 0f), new Vector3(290f, 160f, 0f));
+				transform.Find("Panel4").gameObject.SetActive(false);
 			});
 		}
-		if (l == 22)
+		if (step == 22)
 		{
-			base.transform.Find("Panel4").gameObject.SetActive(value: true);
+			transform.Find("Panel4").gameObject.SetActive(true);
 			// Zero duration-offset delay and a zero X leg keep the hand on a short vertical hop
 			// between the two given points.
-			gotoAniamtion(base.transform.Find("Imagehand"), 0f, new Vector3(250f, 0f, 0f), new Vector3(250f, -80f, 0f), 0f);
-			base.transform.Find("Panel2").gameObject.SetActive(value: false);
+			gotoAniamtion(transform.Find("Imagehand"), 0f, new Vector3(250f, 0f, 0f), new Vector3(250f, -80f, 0f), 0f);
+			transform.Find("Panel2").gameObject.SetActive(false);
 		}
-		if (l == 24)
+		if (step == 24)
 		{
 			// Stores a stage with no case in Refresh, so reopening the page after this point plays
 			// no further steps.
 			PlayerPrefs.SetInt("NewYDLevel", 13);
-			base.transform.Find("Panel2").gameObject.SetActive(value: true);
+			transform.Find("Panel2").gameObject.SetActive(true);
 			// Hides the hand and stops its loop, which would otherwise run on after the page closes.
 			killDoTween(new Vector3(0f, 40f, 0f));
-			base.transform.Find("item3").gameObject.SetActive(value: false);
+			transform.Find("item3").gameObject.SetActive(false);
 			// The main screen is activated and the grid reloaded only after the fade ends, and the
 			// page closes last.
-			base.gameObject.transform.GetComponent<CanvasGroup>().DOFade(0f, 0.5f).SetDelay(0.5f)
+			gameObject.transform.GetComponent<CanvasGroup>().DOFade(0f, 0.5f).SetDelay(0.5f)
 				.OnComplete(delegate
 				{
 					TTUIPage.allPages["MainForm"].Active();
@@ -199,9 +199,9 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 					TTUIPage.ClosePage<BeginnerGuideForm>();
 				});
 		}
-		// Incremented after the checks, so each call shows step l and leaves l pointing at the
+		// Incremented after the checks, so each call shows its step and leaves step pointing at the
 		// next one.
-		l++;
+		step++;
 	}
 
 	/// <summary>
@@ -215,7 +215,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 
 	public override void Refresh()
 	{
-		// Each stage sets l to its first step and loops the fade once per step in that stage.
+		// Each stage sets step to its first one and loops the fade once per step in that stage.
 		// Example: stage 4 starts at 14 with 7 loops, showing steps 14 to 20; stage 5 then starts
 		// at 21.
 		switch (PlayerPrefs.GetInt("NewYDLevel"))
@@ -225,30 +225,30 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 			PlayerPrefs.SetInt("TaskLevel", 1);
 			// Stops any running hand tweens from a previous run before the tiles are reset.
 			killDoTween(new Vector3(0f, 40f, 0f));
-			base.transform.Find("scrores").GetComponent<Text>().text = "0";
+			transform.Find("scrores").GetComponent<Text>().text = "0";
 			tx.text = showWenZi("-1");
-			base.gameObject.transform.GetComponent<CanvasGroup>().alpha = 1f;
+			gameObject.transform.GetComponent<CanvasGroup>().alpha = 1f;
 			PlayerPrefs.SetInt("dakangShow", 0);
-			base.transform.Find("Imagehand").gameObject.SetActive(value: false);
-			base.transform.Find("item3 (2)").gameObject.SetActive(value: false);
-			base.transform.Find("item3 (2)/num").GetComponent<Text>().text = "2";
-			base.transform.Find("item3 (2)/icon").GetComponent<Image>().sprite = Grid._grid.greenimg[1].sprite;
-			base.transform.Find("item3").gameObject.SetActive(value: false);
-			base.transform.Find("item3/num").GetComponent<Text>().text = "2";
-			base.transform.Find("item2").gameObject.SetActive(value: false);
-			base.transform.Find("item2/num").GetComponent<Text>().text = "1";
-			base.transform.Find("item2/icon").GetComponent<Image>().sprite = Grid._grid.yellowimg[0].sprite;
-			base.transform.Find("item2 (1)").gameObject.SetActive(value: false);
-			base.transform.Find("item2 (1)/num").GetComponent<Text>().text = "1";
-			base.transform.Find("item2 (1)/icon").GetComponent<Image>().sprite = Grid._grid.yellowimg[0].sprite;
-			base.transform.Find("item3 (1)").gameObject.SetActive(value: false);
-			base.transform.Find("item3 (1)/num").GetComponent<Text>().text = "1";
-			base.transform.Find("item3 (1)/icon").GetComponent<Image>().sprite = Grid._grid.greenimg[0].sprite;
-			base.transform.Find("item3").gameObject.SetActive(value: false);
-			base.transform.Find("item3/num").GetComponent<Text>().text = "1";
-			base.transform.Find("item3/icon").GetComponent<Image>().sprite = Grid._grid.greenimg[0].sprite;
-			base.transform.Find("item1").gameObject.SetActive(value: false);
-			l = 0;
+			transform.Find("Imagehand").gameObject.SetActive(false);
+			transform.Find("item3 (2)").gameObject.SetActive(false);
+			transform.Find("item3 (2)/num").GetComponent<Text>().text = "2";
+			transform.Find("item3 (2)/icon").GetComponent<Image>().sprite = Grid._grid.greenimg[1].sprite;
+			transform.Find("item3").gameObject.SetActive(false);
+			transform.Find("item3/num").GetComponent<Text>().text = "2";
+			transform.Find("item2").gameObject.SetActive(false);
+			transform.Find("item2/num").GetComponent<Text>().text = "1";
+			transform.Find("item2/icon").GetComponent<Image>().sprite = Grid._grid.yellowimg[0].sprite;
+			transform.Find("item2 (1)").gameObject.SetActive(false);
+			transform.Find("item2 (1)/num").GetComponent<Text>().text = "1";
+			transform.Find("item2 (1)/icon").GetComponent<Image>().sprite = Grid._grid.yellowimg[0].sprite;
+			transform.Find("item3 (1)").gameObject.SetActive(false);
+			transform.Find("item3 (1)/num").GetComponent<Text>().text = "1";
+			transform.Find("item3 (1)/icon").GetComponent<Image>().sprite = Grid._grid.greenimg[0].sprite;
+			transform.Find("item3").gameObject.SetActive(false);
+			transform.Find("item3/num").GetComponent<Text>().text = "1";
+			transform.Find("item3/icon").GetComponent<Image>().sprite = Grid._grid.greenimg[0].sprite;
+			transform.Find("item1").gameObject.SetActive(false);
+			step = 0;
 			// The 2 second delay keeps the greeting (key "-1") on screen before step 0 replaces
 			// it; the 5 loops show steps 0 to 4.
 			tx.GetComponent<CanvasGroup>().DOFade(1f, 1f).SetDelay(2f)
@@ -259,7 +259,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 				.SetLoops(5);
 			break;
 		case 1:
-			l = 5;
+			step = 5;
 			tx.GetComponent<CanvasGroup>().DOFade(1f, 1f).OnStepComplete(delegate
 			{
 				UpdateTxt();
@@ -267,7 +267,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 				.SetLoops(5);
 			break;
 		case 2:
-			l = 10;
+			step = 10;
 			tx.GetComponent<CanvasGroup>().DOFade(1f, 1f).OnStepComplete(delegate
 			{
 				UpdateTxt();
@@ -275,7 +275,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 				.SetLoops(2);
 			break;
 		case 3:
-			l = 12;
+			step = 12;
 			tx.GetComponent<CanvasGroup>().DOFade(1f, 1f).OnStepComplete(delegate
 			{
 				UpdateTxt();
@@ -283,7 +283,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 				.SetLoops(2);
 			break;
 		case 4:
-			l = 14;
+			step = 14;
 			tx.GetComponent<CanvasGroup>().DOFade(1f, 1f).OnStepComplete(delegate
 			{
 				UpdateTxt();
@@ -291,7 +291,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 				.SetLoops(7);
 			break;
 		case 5:
-			l = 21;
+			step = 21;
 			tx.GetComponent<CanvasGroup>().DOFade(1f, 1f).OnStepComplete(delegate
 			{
 				UpdateTxt();
@@ -299,7 +299,7 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 				.SetLoops(2);
 			break;
 		case 6:
-			l = 23;
+			step = 23;
 			tx.GetComponent<CanvasGroup>().DOFade(1f, 1f).OnStepComplete(delegate
 			{
 				UpdateTxt();
@@ -315,14 +315,14 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// </summary>
 	private void killDoTween(Vector3 positionCS)
 	{
-		Transform transform = base.transform.Find("Imagehand");
-		transform.DOKill();
-		transform.localPosition = positionCS;
-		Color color = transform.GetComponent<Image>().color;
+		Transform hand = transform.Find("Imagehand");
+		hand.DOKill();
+		hand.localPosition = positionCS;
+		Color color = hand.GetComponent<Image>().color;
 		color.a = 1f;
-		transform.GetComponent<Image>().color = color;
-		transform.GetComponent<Image>().DOKill();
-		transform.gameObject.SetActive(value: false);
+		hand.GetComponent<Image>().color = color;
+		hand.GetComponent<Image>().DOKill();
+		hand.gameObject.SetActive(false);
 	}
 
 	public void OnBeginDrag(PointerEventData eventData)
@@ -335,9 +335,9 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// </summary>
 	public void Animation(AIType aitype, GameObject obj)
 	{
-		float value = ProjectConsts.scaleBase + 2f * ProjectConsts.scaleAdd;
-		value = Mathf.Clamp(value, ProjectConsts.scaleBase, 8f);
-		Vector3 endValue = new Vector3(value, value, value);
+		float scale = ProjectConsts.scaleBase + 2f * ProjectConsts.scaleAdd;
+		scale = Mathf.Clamp(scale, ProjectConsts.scaleBase, 8f);
+		Vector3 endValue = new Vector3(scale, scale, scale);
 		switch (aitype)
 		{
 		case AIType.Gold:
@@ -373,14 +373,14 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	private void gotoAniamtion(Transform tfa, float fromx, Vector3 startpos, Vector3 initPos, float delayTime)
 	{
 		killDoTween(startpos);
-		tfa.gameObject.SetActive(value: true);
+		tfa.gameObject.SetActive(true);
 		tfa.DOLocalMoveX(fromx, 0.5f).OnComplete(delegate
 		{
 			Color color = tfa.GetComponent<Image>().color;
 			tfa.GetComponent<Image>().DOColor(Color.clear, 0.1f).OnComplete(delegate
 			{
 				tfa.GetComponent<Image>().color = color;
-				base.transform.Find("Imagehand").localPosition = startpos;
+				transform.Find("Imagehand").localPosition = startpos;
 				gotoAniamtion(tfa, fromx, startpos, initPos, 2f);
 			});
 		}).SetDelay(delayTime);
@@ -392,14 +392,14 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	private void gotoAniamtionY(Transform tfa, float fromx, Vector3 startpos, Vector3 initPos)
 	{
 		killDoTween(startpos);
-		tfa.gameObject.SetActive(value: true);
+		tfa.gameObject.SetActive(true);
 		tfa.DOLocalMoveY(fromx, 0.5f).OnComplete(delegate
 		{
 			Color color = tfa.GetComponent<Image>().color;
 			tfa.GetComponent<Image>().DOColor(Color.clear, 0.1f).OnComplete(delegate
 			{
 				tfa.GetComponent<Image>().color = color;
-				base.transform.Find("Imagehand").localPosition = startpos;
+				transform.Find("Imagehand").localPosition = startpos;
 				gotoAniamtionY(tfa, fromx, startpos, initPos);
 			});
 		}).SetDelay(1f);
