@@ -12,7 +12,7 @@ public class GameGuideFrom : TTUIPage
 	public GameGuideFrom()
 		: base(UIType.Normal, UIMode.HideOther, UICollider.None)
 	{
-		base.uiPath = "UIPrefab/GameGuideFrom";
+		uiPath = "UIPrefab/GameGuideFrom";
 	}
 
 	public override void Awake(UnityEngine.GameObject go)

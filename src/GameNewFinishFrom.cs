@@ -11,7 +11,7 @@ public class GameNewFinishFrom : TTUIPage
 	public GameNewFinishFrom()
 		: base(UIType.Normal, UIMode.DoNothing, UICollider.None)
 	{
-		base.uiPath = "UIPrefab/GameNewFinish";
+		uiPath = "UIPrefab/GameNewFinish";
 	}
 
 	public override void Awake(UnityEngine.GameObject go)
