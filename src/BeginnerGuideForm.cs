@@ -207,9 +207,9 @@ public class BeginnerGuideForm : TTUIPage, IBeginDragHandler, IDragHandler
 	/// <summary>
 	/// Saves the stage reached and replays from it at once.
 	/// </summary>
-	private void finish(int f)
+	private void finish(int stage)
 	{
-		PlayerPrefs.SetInt("NewYDLevel", f);
+		PlayerPrefs.SetInt("NewYDLevel", stage);
 		Refresh();
 	}
 

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
     {
-        private int i;
+        private int step;
 
         /// <summary>
         /// 拖开始方法
@@ -41,7 +41,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
             var vec = eventData.delta;
             // The step is read again on every drag so it picks up the value finish wrote after the
             // last step's animation.
-            i = PlayerPrefs.GetInt("NewYDLevel");
+            step = PlayerPrefs.GetInt("NewYDLevel");
             // The pop scale is clamped between scaleBase and 8, so a large scaleAdd can't make
             // tiles grow past eight times their size.
             float agix = ProjectConsts.scaleBase + 2 * ProjectConsts.scaleAdd;
@@ -49,7 +49,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
             // Steps 0, 2 and 4 advance through Animation's completion callback, step 3 through its
             // own tween chain and step 1 directly. Step 5 plays the monster animation, which also
             // calls finish; steps past 5 do nothing.
-            switch (i)
+            switch (step)
             {
                 case 0:
                     if (vec.x > 0)
@@ -73,7 +73,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         // it lands back in place.
                         transform.DOMoveX(transform.position.x + 0.3f, 0.2f).From();
                         // Step 1 advances at once, without waiting for any tween.
-                        finish(i + 1);
+                        finish(step + 1);
                         transform.parent.Find("Panel1").gameObject.SetActive(true);
                     }
 
@@ -118,7 +118,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                             now.transform.DOScale(new Vector3(1, 1, 1), 0.04f)
                                 .SetDelay(ProjectConsts.scaleBigTime + ProjectConsts.stopTime +
                                           ProjectConsts.scaleSmallTime)
-                                .OnComplete(() => { finish(i + 1); });
+                                .OnComplete(() => { finish(step + 1); });
 
                             now.transform.DORotate(new Vector3(0, 0, 360), ProjectConsts.scaleBigTime - 0.1f,
                                 RotateMode.FastBeyond360);
@@ -173,42 +173,42 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
         {
             // Spawns six pooled coins at the merged tile, spreads them out a little, then fades
             // each one while it flies to world (0, 4.5, 0) and returns it to the pool.
-            GameObject obj3 = transform.parent.Find("GameObjectGlob").gameObject;
-            obj3.transform.position = obj.transform.position;
+            GameObject coins = transform.parent.Find("GameObjectGlob").gameObject;
+            coins.transform.position = obj.transform.position;
             for (int k = 0; k < 6; k++)
             {
-                GameObject obj2 =
+                GameObject coin =
                     (GameObject) OopPool.Get("globSP", obj.transform.position, Quaternion.identity);
-                obj2.name = "globSP(Clone)";
-                obj2.transform.SetParent(obj3.transform);
-                obj2.transform.localScale = new Vector3(1, 1, 1);
-                obj2.transform.position = obj.transform.position;
+                coin.name = "globSP(Clone)";
+                coin.transform.SetParent(coins.transform);
+                coin.transform.localScale = new Vector3(1, 1, 1);
+                coin.transform.position = obj.transform.position;
                 // Pooled coins may come back faded, so alpha is set back to 1 before reuse.
-                Color colorimage = obj2.GetComponent<Image>().color;
+                Color colorimage = coin.GetComponent<Image>().color;
                 colorimage.a = 1;
-                obj2.GetComponent<Image>().color = colorimage;
+                coin.GetComponent<Image>().color = colorimage;
                 int x = UnityEngine.Random.Range(1, 50);
                 int y = UnityEngine.Random.Range(1, 50);
                 int z = UnityEngine.Random.Range(1, 50);
 
                 Vector3 vec2 = new Vector3(x, y, z);
-                obj2.transform.DOLocalMove(vec2, 0.06f);
+                coin.transform.DOLocalMove(vec2, 0.06f);
                 // The delay grows with k and the frame time. Any value over 0.3 s is replaced by a
                 // random value from 0.1 to 0.3 s, which keeps the coins loosely staggered.
-                float valueF = 0.2f + k * Time.deltaTime * 5;
-                if (valueF > 0.3)
+                float delay = 0.2f + k * Time.deltaTime * 5;
+                if (delay > 0.3)
                 {
-                    valueF = UnityEngine.Random.Range(0.1f, 0.3f);
+                    delay = UnityEngine.Random.Range(0.1f, 0.3f);
                 }
 
-                DOTween.ToAlpha(() => obj2.GetComponent<Image>().color,
-                        (Color c) => obj2.GetComponent<Image>().color = c, 0f, 0.4f).SetDelay(valueF)
+                DOTween.ToAlpha(() => coin.GetComponent<Image>().color,
+                        (Color c) => coin.GetComponent<Image>().color = c, 0f, 0.4f).SetDelay(delay)
                     .SetEase(Ease.InExpo);
 
-                obj2.transform.DOMove(new Vector3(0, 4.5f, 0), 0.4f).SetDelay(valueF).SetEase(Ease.InExpo)
-                    .OnComplete(() => { OopPool.Return(obj2); });
+                coin.transform.DOMove(new Vector3(0, 4.5f, 0), 0.4f).SetDelay(delay).SetEase(Ease.InExpo)
+                    .OnComplete(() => { OopPool.Return(coin); });
                 // Drawn last so the coins appear above their sibling UI.
-                obj2.transform.SetAsLastSibling();
+                coin.transform.SetAsLastSibling();
             }
 
             // The score text is only set for these four language names; for any other language it
@@ -241,13 +241,13 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
         /// <param name="positionCS"></param>
         private void killDoTween(Vector3 positionCS)
         {
-            Transform ha = transform.parent.Find("Imagehand");
-            ha.DOKill();
-            ha.localPosition = positionCS;
-            ha.GetComponent<Image>().DOKill();
-            Color handcolor = ha.GetComponent<Image>().color;
+            Transform hand = transform.parent.Find("Imagehand");
+            hand.DOKill();
+            hand.localPosition = positionCS;
+            hand.GetComponent<Image>().DOKill();
+            Color handcolor = hand.GetComponent<Image>().color;
             handcolor.a = 1;
-            ha.GetComponent<Image>().color = handcolor;
+            hand.GetComponent<Image>().color = handcolor;
             transform.parent.Find("Imagehand").gameObject.SetActive(false);
         }
 
@@ -256,12 +256,12 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
         /// <summary>
         /// 前期记录动画
         /// </summary>
-        /// <param name="f"></param>
-        private void finish(int f)
+        /// <param name="nextStep"></param>
+        private void finish(int nextStep)
         {
             // Saves the next tutorial step and refreshes the guide page, which must already be in
             // allPages or the lookup throws.
-            PlayerPrefs.SetInt("NewYDLevel", f);
+            PlayerPrefs.SetInt("NewYDLevel", nextStep);
             TinyTeam.UI.TTUIPage.allPages["BeginnerGuideForm"].Refresh();
         }
 
@@ -284,7 +284,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         .SetDelay(ProjectConsts.scaleBigTime + 0.1f);
                     obj.transform.DOScale(new Vector3(1, 1, 1), 0.04f)
                         .SetDelay(ProjectConsts.scaleBigTime + 0.1f + ProjectConsts.scaleSmallTime)
-                        .OnComplete(() => { finish(i + 1); });
+                        .OnComplete(() => { finish(step + 1); });
                     break;
 
                 case AIType.monster:
@@ -294,7 +294,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         .SetDelay(ProjectConsts.eatRedSmallTime);
                     obj.transform.DOScale(new Vector3(1, 1, 1), 0.04f)
                         .SetDelay(ProjectConsts.eatRedSmallTime + ProjectConsts.eatRedBigTime)
-                        .OnComplete(() => { finish(i + 1); });
+                        .OnComplete(() => { finish(step + 1); });
                     break;
 
                 case AIType.player:
@@ -303,7 +303,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         .SetDelay(ProjectConsts.scaleBigTime + 0.1f);
                     obj.transform.DOScale(new Vector3(1, 1, 1), 0.04f)
                         .SetDelay(ProjectConsts.scaleBigTime + 0.1f + ProjectConsts.scaleSmallTime)
-                        .OnComplete(() => { finish(i + 1); });
+                        .OnComplete(() => { finish(step + 1); });
                     break;
             }
         }
