@@ -174,7 +174,7 @@ public class CommandSerch : MonoBehaviour
             setRare(obj.rareLevel);
             _LevelData.SetDealNowReadLevel(obj.Level);
             //实例化对象为红榜击杀的爆炸动画
-            GameObject gb = (GameObject)Instantiate(obj.item.transform.parent.parent.Find("header/GameObjectParticle").gameObject);
+            GameObject gb = Instantiate(obj.item.transform.parent.parent.Find("header/GameObjectParticle").gameObject);
             //让特效播放的本来位置不变
             gb.transform.position = obj.item.transform.position;
             //给动画添加播放完后销毁的控件
@@ -237,7 +237,7 @@ public class CommandSerch : MonoBehaviour
             //把实例化的分数对象移动到指定的位置
             gbmainAnimationLs.transform.position = obj.item.transform.position;
             //实例化分数对象
-            int globnum = (int)Mathf.Pow(3, (float)obj.Level);
+            int globnum = (int)Mathf.Pow(3, obj.Level);
             if (globnum > 12)
             {
                 globnum = 12;
@@ -918,8 +918,7 @@ public class CommandSerch : MonoBehaviour
     public void createItem(ItemData temp)
     {
         ItemData idata = new ItemData();
-        int wme = 1;
-        Image bgObj = (Image)Instantiate(Grid._grid.img[wme]);
+        Image bgObj = Instantiate(Grid._grid.img[(int)AIType.Gold]);
         Color bgObjColorA = bgObj.color;
         bgObjColorA.a = 0;
         bgObj.color = bgObjColorA;
@@ -934,10 +933,8 @@ public class CommandSerch : MonoBehaviour
         idata._nodeY = temp._nodeY;
         idata.worldPos = temp.worldPos;
         idata._AIType = AIType.Gold;
-        int lv = 1;
-
-        idata.Level = lv;
-        bgObj.transform.Find("num").GetComponent<Text>().text = lv.ToString();
+        idata.Level = 1;
+        bgObj.transform.Find("num").GetComponent<Text>().text = idata.Level.ToString();
 
         // New tiles always start as level 1 yellow and replace whatever data was in that cell.
         Grid._grid.gridNodeList[temp._nodeX, temp._nodeY] = idata;
