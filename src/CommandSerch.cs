@@ -650,11 +650,11 @@ public class CommandSerch : MonoBehaviour
         Grid._grid.saveLevels();
     }
 
-    public void ChangeIcon(ItemData data, bool isEffect = false, float agix = 0)
+    public void ChangeIcon(ItemData data, bool isEffect = false, float popScale = 0)
     {
         // Icon flip scale is held between 1.4 and 2, whatever pop scale was passed in.
-        agix = Mathf.Clamp(agix, 1.4f, 2);
-        Vector3 temp = new Vector3(agix, agix, agix);
+        popScale = Mathf.Clamp(popScale, 1.4f, 2);
+        Vector3 temp = new Vector3(popScale, popScale, popScale);
         Image img = data.item.transform.Find("icon").GetComponent<Image>();
         switch (data._AIType)
         {

@@ -44,8 +44,8 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
             step = PlayerPrefs.GetInt("NewYDLevel");
             // The pop scale is clamped between scaleBase and 8, so a large scaleAdd can't make
             // tiles grow past eight times their size.
-            float agix = ProjectConsts.scaleBase + 2 * ProjectConsts.scaleAdd;
-            agix = Mathf.Clamp(agix, ProjectConsts.scaleBase, 8);
+            float popScale = ProjectConsts.scaleBase + 2 * ProjectConsts.scaleAdd;
+            popScale = Mathf.Clamp(popScale, ProjectConsts.scaleBase, 8);
             // Steps 0, 2 and 4 advance through Animation's completion callback, step 3 through its
             // own tween chain and step 1 directly. Step 5 plays the monster animation, which also
             // calls finish; steps past 5 do nothing.
@@ -57,8 +57,8 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         AudioMan._AudioMan.playOnce(AudioMan._AudioMan.clip[2]);
                         killDoTween(new Vector3(0, 40, 0));
                         eventData.pointerCurrentRaycast.gameObject.SetActive(false);
-                        Animation(AIType.Gold, transform.parent.Find("item2 (1)").gameObject, agix);
-                        ChangeIcon(transform.parent.Find("item2 (1)").gameObject, agix, AIType.Gold, 2);
+                        Animation(AIType.Gold, transform.parent.Find("item2 (1)").gameObject, popScale);
+                        ChangeIcon(transform.parent.Find("item2 (1)").gameObject, popScale, AIType.Gold, 2);
                         transform.parent.Find("item1").gameObject.SetActive(false);
                         transform.parent.Find("item2").gameObject.SetActive(false);
                     }
@@ -84,8 +84,8 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                     {
                         killDoTween(new Vector3(0, 40, 0));
                         eventData.pointerCurrentRaycast.gameObject.SetActive(false);
-                        Animation(AIType.player, transform.parent.Find("item3").gameObject, agix);
-                        ChangeIcon(transform.parent.Find("item3").gameObject, agix, AIType.player, 2);
+                        Animation(AIType.player, transform.parent.Find("item3").gameObject, popScale);
+                        ChangeIcon(transform.parent.Find("item3").gameObject, popScale, AIType.player, 2);
                         AudioMan._AudioMan.playOnce(AudioMan._AudioMan.clip[1]);
                         transform.gameObject.SetActive(false);
                     }
@@ -109,7 +109,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         {
                             AudioMan._AudioMan.playOnce(AudioMan._AudioMan.clip[2]);
                             JinBi(target);
-                            Vector3 vec1 = new Vector3(agix, agix, agix);
+                            Vector3 vec1 = new Vector3(popScale, popScale, popScale);
                             now.transform.DOScale(vec1, ProjectConsts.scaleBigTime);
                             now.transform.DOScale(new Vector3(0.8f, 0.8f, 0.8f), ProjectConsts.scaleSmallTime)
                                 .SetDelay(ProjectConsts.scaleBigTime);
@@ -133,8 +133,8 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         AudioMan._AudioMan.playOnce(AudioMan._AudioMan.clip[1]);
                         killDoTween(new Vector3(250, 0, 0));
                         eventData.pointerCurrentRaycast.gameObject.SetActive(false);
-                        Animation(AIType.player, transform.parent.Find("item3").gameObject, agix);
-                        ChangeIcon(transform.parent.Find("item3").gameObject, agix, AIType.player, 3);
+                        Animation(AIType.player, transform.parent.Find("item3").gameObject, popScale);
+                        ChangeIcon(transform.parent.Find("item3").gameObject, popScale, AIType.player, 3);
                     }
 
                     break;
@@ -151,7 +151,7 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
                         now.transform.DOMove(target.transform.position, 0.1f).OnComplete(() =>
                         {
                             AudioMan._AudioMan.playOnce(AudioMan._AudioMan.clip[0]);
-                            Animation(AIType.monster, now, agix);
+                            Animation(AIType.monster, now, popScale);
                             GameObject obj = now.transform.parent.Find("GameObjectParticle").gameObject;
                             obj.transform.position = target.transform.position;
                             // The burst is capped at 15 particles.
@@ -270,10 +270,10 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
         /// </summary>
         /// <param name="aitype"></param>
         /// <param name="obj"></param>
-        /// <param name="agix"></param>
-        public void Animation(AIType aitype, GameObject obj, float agix)
+        /// <param name="popScale"></param>
+        public void Animation(AIType aitype, GameObject obj, float popScale)
         {
-            Vector3 vec1 = new Vector3(agix, agix, agix);
+            Vector3 vec1 = new Vector3(popScale, popScale, popScale);
             switch (aitype)
             {
                 case AIType.Gold:
@@ -312,14 +312,14 @@ public class DragMain : MonoBehaviour, IBeginDragHandler, IDragHandler
         /// 换头像动画
         /// </summary>
         /// <param name="obj"></param>
-        /// <param name="agix"></param>
+        /// <param name="popScale"></param>
         /// <param name="ait"></param>
         /// <param name="level"></param>
-        public void ChangeIcon(GameObject obj, float agix, AIType ait, int level)
+        public void ChangeIcon(GameObject obj, float popScale, AIType ait, int level)
         {
             // The icon pop scale is kept between 1.4 and 2, whatever the caller passes.
-            agix = Mathf.Clamp(agix, 1.4f, 2);
-            Vector3 vec1 = new Vector3(agix, agix, agix);
+            popScale = Mathf.Clamp(popScale, 1.4f, 2);
+            Vector3 vec1 = new Vector3(popScale, popScale, popScale);
             var img = obj.transform.Find("icon").GetComponent<Image>();
             obj.transform.Find("num").GetComponent<Text>().text = level.ToString();
             switch (ait)
