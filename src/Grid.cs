@@ -394,9 +394,9 @@ public class Grid : MonoBehaviour
             {
                 ItemData t = gridNodeList[i, j];
                 //生成图片
-                int TztYPe = Random.Range(0, 3);
+                int AITypeId = Random.Range(0, 3);
                 // A variable of each pass, so every fade below keeps its own tile.
-                Image obj = Instantiate(img[TztYPe]);
+                Image obj = Instantiate(img[AITypeId]);
                 // The name is the sum of the coordinates, so cells (1,2) and (2,1) both get "3".
                 // The name does not identify a tile.
                 obj.gameObject.name = (t._nodeX + t._nodeY).ToString();
@@ -405,7 +405,7 @@ public class Grid : MonoBehaviour
                 obj.GetComponent<RectTransform>().sizeDelta = new Vector2(115, 165);
                 obj.transform.localScale = Vector3.one;
                 gridNodeList[t._nodeX, t._nodeY].item = obj;
-                switch (TztYPe)
+                switch (AITypeId)
                 {
                     case 1:
                         gridNodeList[t._nodeX, t._nodeY]._AIType = AIType.Gold;
@@ -417,8 +417,7 @@ public class Grid : MonoBehaviour
                         gridNodeList[t._nodeX, t._nodeY]._AIType = AIType.player;
                         break;
                 }
-                int leve = 0;
-                leve = CommandSerch._CommandSerch.CalculationLevel(gridNodeList[t._nodeX, t._nodeY]._AIType);
+                int leve = CommandSerch._CommandSerch.CalculationLevel(gridNodeList[t._nodeX, t._nodeY]._AIType);
                 // rareLevel grows by 4 per level: level 1 gives 0 and level 3 gives 8.
                 gridNodeList[t._nodeX, t._nodeY].rareLevel = (leve - 1) * 4;
                 gridNodeList[t._nodeX, t._nodeY].Level = leve;
@@ -428,7 +427,7 @@ public class Grid : MonoBehaviour
                 {
                     AiMaxLevel = leve;
                 }
-                obj.transform.Find("num").GetComponent<Text>().text = (leve).ToString();
+                obj.transform.Find("num").GetComponent<Text>().text = leve.ToString();
 
                 #region 进场动画
                 Vector3 objpos = obj.transform.localPosition;
@@ -518,16 +517,15 @@ public class Grid : MonoBehaviour
         {
             //生成图片
             Image obj;
-            int TztYPe = Random.Range(0, 3);
-            int AiLv = 0;
-            obj = Instantiate(img[TztYPe]);
+            int AITypeId = Random.Range(0, 3);
+            obj = Instantiate(img[AITypeId]);
             obj.gameObject.name = (t._nodeX + t._nodeY).ToString();
             obj.transform.SetParent(transform);
             obj.transform.localPosition = t.worldPos;
             obj.GetComponent<RectTransform>().sizeDelta = new Vector2(130, 180);
             obj.transform.localScale = Vector3.one;
             gridNodeList[t._nodeX, t._nodeY].item = obj;
-            switch(TztYPe)
+            switch(AITypeId)
             {
                 case 1:
                     gridNodeList[t._nodeX, t._nodeY]._AIType = AIType.Gold;
@@ -541,14 +539,13 @@ public class Grid : MonoBehaviour
                 default:
                     break;
             }
-            int leve = 0;
-            leve = CommandSerch._CommandSerch.CalculationLevel(gridNodeList[t._nodeX, t._nodeY]._AIType);
+            int leve = CommandSerch._CommandSerch.CalculationLevel(gridNodeList[t._nodeX, t._nodeY]._AIType);
             gridNodeList[t._nodeX, t._nodeY].Level = leve;
             if (AiMaxLevel<leve)
             {
                 AiMaxLevel = leve;
             }
-            obj.transform.Find("num").GetComponent<Text>().text = (leve).ToString();
+            obj.transform.Find("num").GetComponent<Text>().text = leve.ToString();
             StartCoroutine("moveDowm", obj);
         }
         _grid.isCanDrag = true;
@@ -574,7 +571,7 @@ public class Grid : MonoBehaviour
     public ItemData GetItem(Vector2 position)
     {
         ////算法
-        Vector3 dragPos = (Vector3)position;
+        Vector3 dragPos = position;
         // This is the inverse of the cell-centre formula. For example, (-280, -357.5) gives
         // ceil(70/140) = 1 and ceil(92.5/185) = 1, so cell [0,0].
         int x = (int)Mathf.Ceil((dragPos.x + gridWH.x / 2f) / nodeDistanceWidth);
