@@ -4,7 +4,6 @@ using TinyTeam.UI;
 using UnityEngine.UI;
 using DG.Tweening;
 using Language;
-using TinyTeam.UI;
 using System;
 using PureMVC.Patterns;
 using LitJson;
@@ -111,27 +110,25 @@ public class GameOverHightFrom : TTUIPage
 
         transform.Find("ld").DOLocalMoveY(570, 1f);
 
-        ItemData[,] g = Grid._grid.gridNodeList;
-
         List<ItemData> list = new List<ItemData>();
-        foreach (ItemData i in g)
+        foreach (ItemData data in Grid._grid.gridNodeList)
         {
-            if (i._AIType == AIType.monster)
+            if (data._AIType == AIType.monster)
             {
-                list.Add(i);
+                list.Add(data);
             }
         }
 
         // Caps the number of cells changed at 7; with 4 monster cells only 4 loops run.
-        int t = 7;
-        if (list.Count < t)
+        int count = 7;
+        if (list.Count < count)
         {
-            t = list.Count;
+            count = list.Count;
         }
-        // Each loop step calls completeFinsh once, so t must not exceed list.Count; with 0 cells
+        // Each loop step calls completeFinsh once, so count must not exceed list.Count; with 0 cells
         // the tween still runs one loop, and completeFinsh then finds the list empty.
         transform.Find("ld").DOScaleY(0.5f, 1).SetDelay(1)
-                 .SetLoops(t)
+                 .SetLoops(count)
                  .OnStepComplete(() =>
                  {
                      completeFinsh(list);
@@ -147,11 +144,11 @@ public class GameOverHightFrom : TTUIPage
         {
             return;
         }
-        int ne = UnityEngine.Random.Range(0, list.Count);
-        CommandSerch._CommandSerch.DestroyObj(null, list[ne]);
-        CommandSerch._CommandSerch.createItem(list[ne]);
+        int index = UnityEngine.Random.Range(0, list.Count);
+        CommandSerch._CommandSerch.DestroyObj(null, list[index]);
+        CommandSerch._CommandSerch.createItem(list[index]);
 
-        list.RemoveAt(ne);
+        list.RemoveAt(index);
 
     }
 
@@ -262,15 +259,12 @@ public class GameOverHightFrom : TTUIPage
 				if (sum >= 10)
 				{
 					transform.Find("Image/SurplusLS").GetComponent<Text>().text = string.Format(msg1,3,10,sum);
-					// This label is what the main button's listener matches with "召唤闪电".
 					transform.Find("Image/cloaseButton/Text").GetComponent<Text>().text=string.Format(msg2,"(-" + needLS + ")");
 
 				}
 				else
 				{
 					transform.Find("Image/SurplusLS").GetComponent<Text>().text = string.Format(msg4, 10);
-					// In Chinese this equals "购买天罚", which opens the shop; other languages' buy
-					// labels don't match.
 					transform.Find("Image/cloaseButton/Text").GetComponent<Text>().text = msg3;
 				}
                 break;
