@@ -16,7 +16,7 @@ public class GameOverSettlementForm : TTUIPage
     /// <summary>
     /// Set to 1 when any bonus button is tapped; decides which event Cancel logs.
     /// </summary>
-    int k = 0;
+    int offerTapped = 0;
     /// <summary>
     /// Set once the rank reward of this game is paid; Cancel, which starts the next game, clears it.
     /// </summary>
@@ -96,7 +96,7 @@ public class GameOverSettlementForm : TTUIPage
     {
         transform.Find("Image/givePF").GetComponent<Button>().onClick.AddListener(() =>
         {
-            k = 1;
+            offerTapped = 1;
             TJAnalyze.Events("LSFHY");
             ShowPage<GameScoreForm>();
             // Source 2 makes the rating page pay its reward through this page and hide givePF.
@@ -105,13 +105,13 @@ public class GameOverSettlementForm : TTUIPage
 
         transform.Find("Image/fengxiang").GetComponent<Button>().onClick.AddListener(() =>
         {
-            k = 1;
+            offerTapped = 1;
             transform.parent.parent.Find("NormalRoot/Main(Clone)").GetComponent<test>().FX1();
         });
 
         transform.Find("Image/seeCM").GetComponent<Button>().onClick.AddListener(() =>
         {
-            k = 1;
+            offerTapped = 1;
             // Reward of 10 is given only when the ad reports completion, after which the button is
             // hidden.
             TJSDK.ShowInterstitial(() =>
@@ -124,7 +124,7 @@ public class GameOverSettlementForm : TTUIPage
 
         transform.Find("Image/Cancel").GetComponent<Button>().onClick.AddListener(() =>
         {
-            if (k > 0)
+            if (offerTapped > 0)
             {
                 TJAnalyze.Events("QTHDDJLS");
             }
@@ -132,7 +132,7 @@ public class GameOverSettlementForm : TTUIPage
             {
                 TJAnalyze.Events("JSZWYCDJLS");
             }
-            k = 0;
+            offerTapped = 0;
             isReward = false;
             // Starts a new board before closing, so Cancel is the only way out that resets the
             // grid.
@@ -161,23 +161,23 @@ public class GameOverSettlementForm : TTUIPage
     {
         transform.Find("Image/Scores").GetComponent<Text>().text = PlayerPrefs.GetInt("Screors").ToString();
 
-        k = 0;
+        offerTapped = 0;
         // Range(0, 3) gives 0, 1 or 2, one offer each; offer 2 shows nothing when no interstitial
         // is ready.
-        int suject = UnityEngine.Random.Range(0, 3);
-        if (suject == 0)
+        int offer = UnityEngine.Random.Range(0, 3);
+        if (offer == 0)
         {
             transform.Find("Image/givePF").gameObject.SetActive(true);
             transform.Find("Image/fengxiang").gameObject.SetActive(false);
             transform.Find("Image/seeCM").gameObject.SetActive(false);
         }
-        else if (suject == 1)
+        else if (offer == 1)
         {
             transform.Find("Image/fengxiang").gameObject.SetActive(true);
             transform.Find("Image/givePF").gameObject.SetActive(false);
             transform.Find("Image/seeCM").gameObject.SetActive(false);
         }
-        else if (suject == 2)
+        else if (offer == 2)
         {
             if (TJSDK.IsInterstitialAvailable())
             {
@@ -194,100 +194,100 @@ public class GameOverSettlementForm : TTUIPage
         lpro = (LevelDataProxy)Facade.Instance.RetrieveProxy("LevelDataProxy");
         // Rank uses the proxy's score, while the shown score reads the Screors pref; the two may
         // differ.
-        int h = lpro._data.Screors;
+        int score = lpro._data.Screors;
         title = transform.Find("Image/Text").GetComponent<Text>();
         Contet = transform.Find("Image/Text (1)").GetComponent<Text>();
         Tishi = transform.Find("Image/SurplusLS").GetComponent<Text>();
 
         // Ranges are half-open, e.g. 1600 gives B+ and 3 currency; a negative score matches none,
         // so no text or reward is set.
-        if (0 <= h && h < 500)
+        if (0 <= score && score < 500)
         {
             setInfo("E", 0);
         }
-        else if (500 <= h && h < 750)
+        else if (500 <= score && score < 750)
         {
             setInfo("D", 1);
         }
-        else if (750 <= h && h < 1000)
+        else if (750 <= score && score < 1000)
         {
             setInfo("C", 2);
         }
-        else if (1000 <= h && h < 1500)
+        else if (1000 <= score && score < 1500)
         {
             setInfo("B", 3);
         }
-        else if (1500 <= h && h < 1750)
+        else if (1500 <= score && score < 1750)
         {
             setInfo("B+", 3);
         }
-        else if (1750 <= h && h < 2000)
+        else if (1750 <= score && score < 2000)
         {
             setInfo("B++", 3);
         }
-        else if (2000 <= h && h < 2500)
+        else if (2000 <= score && score < 2500)
         {
             setInfo("A", 4);
         }
-        else if (2500 <= h && h < 2750)
+        else if (2500 <= score && score < 2750)
         {
             setInfo("A+", 4);
         }
-        else if (2750 <= h && h < 3000)
+        else if (2750 <= score && score < 3000)
         {
             setInfo("A++", 4);
         }
-        else if (3000 <= h && h < 4000)
+        else if (3000 <= score && score < 4000)
         {
             setInfo("S", 5);
         }
-        else if (4000 <= h && h < 5000)
+        else if (4000 <= score && score < 5000)
         {
             setInfo("SS", 6);
         }
-        else if (5000 <= h && h < 10000)
+        else if (5000 <= score && score < 10000)
         {
             setInfo("SSS", 7);
         }
-        else if (10000 <= h)
+        else if (10000 <= score)
         {
             setInfo("X", 10);
         }
     }
 
     /// <summary>
-    /// Grants i currency once a game, so showing the page again does not pay the rank reward twice.
+    /// Grants reward currency once a game, so showing the page again does not pay the rank reward twice.
     /// </summary>
-    public void setInfo(string level, int i)
+    public void setInfo(string level, int reward)
     {
 
         // Range(0, 5) gives 0 to 4, matching the five tip keys in each dictionary.
-        int nu = UnityEngine.Random.Range(0, 5);
+        int tip = UnityEngine.Random.Range(0, 5);
         if (Language.LanguageService.Instance.Language.Name == "Arabic")
         {
             title.text = "الرتبة:" + level;
-            Tishi.text = _dicA[nu];
-            Contet.text = string.Format("المكافأة: تحصل {0} اليوم على ما يرام!", i);
+            Tishi.text = _dicA[tip];
+            Contet.text = string.Format("المكافأة: تحصل {0} اليوم على ما يرام!", reward);
         }
         else if(Language.LanguageService.Instance.Language.Name == "Chinese")
         {
             title.text = "排名:" + level;
-            Tishi.text = _dic[nu];
-            Contet.text = string.Format("奖赏:您获得{0}个天罚!", i);
+            Tishi.text = _dic[tip];
+            Contet.text = string.Format("奖赏:您获得{0}个天罚!", reward);
             
 
         }
         else if (Language.LanguageService.Instance.Language.Name == "English")
         {
             title.text = "Rank:" + level;
-            Tishi.text = _dicEng[nu];
-            Contet.text = string.Format("Reward: You get {0} Curse", i);
+            Tishi.text = _dicEng[tip];
+            Contet.text = string.Format("Reward: You get {0} Curse", reward);
         }
         else if (Language.LanguageService.Instance.Language.Name == "TraditionalChinese")
         {
             title.text = "排名:" + level;
-            Tishi.text = _dicF[nu];
-            Contet.text = string.Format("獎賞:您獲得{0}個天罰!", i);
+            Tishi.text = _dicF[tip];
+            Contet.text = string.Format("獎賞:您獲得{0}個天罰!", reward);
         }
 
 
@@ -295,7 +295,7 @@ public class GameOverSettlementForm : TTUIPage
         if (!isReward)
         {
             isReward = true;
-            addthund(i);
+            addthund(reward);
         }
     }
 }

@@ -8,7 +8,7 @@ using Network;
 public class GameScoreForm : TTUIPage
 {
     //从哪里打开这个页面
-    int i = 0;
+    int openedFrom = 0;
     LevelDataProxy lp;
 
     public GameScoreForm():base(UIType.PopUp, UIMode.HideOther, UICollider.None) {
@@ -22,24 +22,24 @@ public class GameScoreForm : TTUIPage
             
             // Cleared before the reward and link so the grid is released whatever the source.
             Grid._grid.isJump = false;
-            if(i == 1)
+            if(openedFrom == 1)
             {
                 TJAnalyze.Events("LSSSG");
                 addthund(30);
             }
-            else if(i == 2)
+            else if(openedFrom == 2)
             {
                 TJAnalyze.Events("JSPL");
                 (((GameOverSettlementForm)TTUIPage.allPages["GameOverSettlementForm"])).addthund(30);
                 (((GameOverSettlementForm)TTUIPage.allPages["GameOverSettlementForm"])).hidegivePF();
             }
-            if (i == 2||i==1)
+            if (openedFrom == 2||openedFrom==1)
             {
                 fenXiangTiShi(30);
             }
             
             // Reset so a later open without source pays nothing.
-            i = 0;
+            openedFrom = 0;
             // The link opens on every close via this button, rewarded or not; Cancel neither pays
             // nor opens it.
             Grid._grid.openURL();
@@ -81,7 +81,7 @@ public class GameScoreForm : TTUIPage
     }
 
     //记录打开来源：为1或2时关闭按钮发放奖励，为2时来自结算界面
-    public override void source(int i) { this.i = i; }
+    public override void source(int from) { openedFrom = from; }
 
     public override void Hide()
     {

@@ -158,8 +158,8 @@ public class LevelDataProxy : Proxy
     /// </summary>
     public void ShowGameOver(bool isGiveUp =false)
     {
-        int t = PlayerPrefs.GetInt("ResurrectionNum");//復活次數
-        if (t == 3)
+        int resurrectionNum = PlayerPrefs.GetInt("ResurrectionNum");//復活次數
+        if (resurrectionNum == 3)
         {
             test._test.ShowInterstitial(()=> TTUIPage.ShowPage<GameOverSettlementForm>());
             time = Time.time;

@@ -233,13 +233,13 @@ public class MainForm : TTUIPage
             return;
         }
 
-        // Range with int bounds excludes the upper bound, so num is always a valid index.
-        int num = UnityEngine.Random.Range(0, list.Count);
+        // Range with int bounds excludes the upper bound, so it is always a valid index.
+        int index = UnityEngine.Random.Range(0, list.Count);
         // Dragging is switched off only once a monster has been picked.
         Grid._grid.isCanDrag = false;
 
         door.SetActive(true);
-        door.transform.position = list[num].item.transform.position;
+        door.transform.position = list[index].item.transform.position;
         // Moving the door to the last sibling draws it above the tiles it covers.
         door.GetComponent<RectTransform>().SetAsLastSibling();
         Transform tf1 = door.transform.Find("img1");
@@ -247,8 +247,8 @@ public class MainForm : TTUIPage
         tf2.DOLocalMoveX(28, 0.5f);
         tf1.DOLocalMoveX(-28, 0.5f).OnComplete(() => {
             door.GetComponent<CanvasGroup>().DOFade(0, 0.3f).SetDelay(0.2f);
-            list[num].item.DOFade(0, 0.3f).SetDelay(0.2f).OnComplete(()=> {
-                CommandSerch._CommandSerch.DestroyObjItem(list[num].item.gameObject);
+            list[index].item.DOFade(0, 0.3f).SetDelay(0.2f).OnComplete(()=> {
+                CommandSerch._CommandSerch.DestroyObjItem(list[index].item.gameObject);
                 // The door halves are reset to their closed positions and the group made opaque
                 // again, so the next use starts from the same state.
                 tf1.localPosition = new Vector3(-88.2f, 0, 0);
@@ -256,7 +256,7 @@ public class MainForm : TTUIPage
                 door.GetComponent<CanvasGroup>().alpha = 1;
 
                 door.SetActive(false);
-                CommandSerch._CommandSerch.createItem(list[num]);
+                CommandSerch._CommandSerch.createItem(list[index]);
                 // This uses the already decremented fields, so spending the last charge shows the
                 // refill icon when fewer than 6 uses have been made.
                 if (this.nowzz == 0 && this.zz < 6)

@@ -9,14 +9,14 @@ public class ParticleManage : MonoBehaviour {
 	}
 	
 	void Update () {
-        bool i =true;
+        bool isStopped =true;
         // The object is destroyed on the first frame the system reports stopped, so it must be
         // playing by its first Update.
         if(!particleSystems.isStopped)
         {
-            i = false;
+            isStopped = false;
         }
-	    if(i)
+	    if(isStopped)
         {
             Destroy(gameObject);
         }

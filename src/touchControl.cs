@@ -202,41 +202,41 @@ public class touchControl : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
                     break;
             }
             //计算当前等级 根据等级随机生成概率 
-            int id = CommandSerch._CommandSerch.CalculationLevel(_AI._AIType);
-            _AI.Level = id;
+            int level = CommandSerch._CommandSerch.CalculationLevel(_AI._AIType);
+            _AI.Level = level;
             //根据当前等级决策概率
-            int rareLevel = (id - 1) * 4;
+            int rareLevel = (level - 1) * 4;
             int ran = UnityEngine.Random.Range(0, 100);
             // About a 2.5% chance (ran 0 to 2, so in fact 3 in 100) to pick any rarity in the
             // level's band; level 3 gives 8 to 11.
             if (ran < 2.5)
             {
-                rareLevel = UnityEngine.Random.Range((id - 1) * 4, id * 4);
+                rareLevel = UnityEngine.Random.Range((level - 1) * 4, level * 4);
             }
 
             _AI.rareLevel = rareLevel;
 
             //显示等级内容
-            workP.transform.Find("num").GetComponent<Text>().text = id.ToString();
+            workP.transform.Find("num").GetComponent<Text>().text = level.ToString();
             // The message appears only the first time a new highest level shows up.
-            if (Grid._grid.AiMaxLevel < id)
+            if (Grid._grid.AiMaxLevel < level)
             {
-                Grid._grid.AiMaxLevel = id;
+                Grid._grid.AiMaxLevel = level;
                 if (LanguageService.Instance.Language.Name == "Arabic")
                 {
-                    _LevelData.UpdateTitle("مستوى " + id + " تظهر لوحة حمراء");
+                    _LevelData.UpdateTitle("مستوى " + level + " تظهر لوحة حمراء");
                 }
                 else if (LanguageService.Instance.Language.Name == "Chinese")
                 {
-                    _LevelData.UpdateTitle(id + "级红板出现");
+                    _LevelData.UpdateTitle(level + "级红板出现");
                 }
                 else if (LanguageService.Instance.Language.Name == "English")
                 {
-                    _LevelData.UpdateTitle(id + "red plate appears");
+                    _LevelData.UpdateTitle(level + "red plate appears");
                 }
                 else if (LanguageService.Instance.Language.Name == "TraditionalChinese")
                 {
-                    _LevelData.UpdateTitle(id + "級紅板出現");
+                    _LevelData.UpdateTitle(level + "級紅板出現");
                 }
             }
         

@@ -13,7 +13,7 @@ public class upTool : MonoBehaviour,IDragHandler,IBeginDragHandler
     public Color temp;
     public Color col1;
     public Color col2;
-    private float i = 0;
+    private float elapsed = 0;
  
     public void OnBeginDrag(PointerEventData eventData)
     {
@@ -38,10 +38,10 @@ public class upTool : MonoBehaviour,IDragHandler,IBeginDragHandler
     {
         // Every 3 seconds fades to temp over 1 second, then flips temp between col1 and col2, so
         // the colour keeps alternating.
-        i += Time.deltaTime;
-        if (i > 3)
+        elapsed += Time.deltaTime;
+        if (elapsed > 3)
         {
-            i = 0;
+            elapsed = 0;
             transform.GetComponent<Image>().DOColor(temp, 1).OnComplete(() =>
                 {
                     if (temp == col1)

@@ -82,12 +82,12 @@ public class UnityXMLHelper : MonoBehaviour
             string _nodeY = data[1];
             string _value = data[3];
             string _type = data[2];
-            string iconName = data[4];
+            string rareLevel = data[4];
             ItemData data_ = new ItemData();
             data_._nodeX = int.Parse(_nodeX);
             data_._nodeY = int.Parse(_nodeY);
             data_.Level = int.Parse(_value);
-            data_.rareLevel= int.Parse(iconName);
+            data_.rareLevel= int.Parse(rareLevel);
             // Matches the enum names written by SaveCoverRecord. An unknown name leaves _AIType at
             // its default.
             switch (_type)
