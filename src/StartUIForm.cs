@@ -15,8 +15,8 @@ public class StartUIForm : TTUIPage {
     public override void Awake(GameObject go)
     {
 
-        // The facade is built here from the main scene object; p is not used again in this method.
-        ApplicationFacde p = new ApplicationFacde( GameObject.Find("GameObjectMain"));
+        // The facade is built here from the main scene object.
+        new ApplicationFacde( GameObject.Find("GameObjectMain"));
         transform.Find("startGame").GetComponent<Button>().onClick.AddListener(() =>
         {
             StartUIForm.ShowPage<GameGuideFrom>();

@@ -49,20 +49,19 @@ public class TaskControl : MonoBehaviour
                 // Keys count accepted lines from 1, so a key is the line's position among lines
                 // with at least three '|'-separated fields, not its level field.
                 int i = 1;
-                foreach (var a in lines)
+                foreach (var line in lines)
                 {
-                    string[] entity = a.Split('|');
+                    string[] entity = line.Split('|');
                     if (entity.Length < 3)
                     {
                         continue;
                     }
-                    taskList t;
-                    t = new taskList();
+                    taskList task = new taskList();
                     // A level that doesn't parse is stored as 0.
-                    int.TryParse(entity[0], out t.level);
-                    t.title = entity[1];
-                    t.content = entity[2];
-                    _taskList.Add(i, t);
+                    int.TryParse(entity[0], out task.level);
+                    task.title = entity[1];
+                    task.content = entity[2];
+                    _taskList.Add(i, task);
                     i++;
                 }
                 lp = (LevelDataProxy)PureMVC.Patterns.Facade.Instance.RetrieveProxy("LevelDataProxy");
