@@ -181,8 +181,8 @@ public class toolsFrom : TTUIPage
         });
         transform.Find("Panel/Panel/ShoppingIOS/scrollView/content/item2").GetComponent<Button>().onClick.AddListener(() =>
         {
-            int a = PlayerPrefs.GetInt("FXCount");
-            if (a > 3)
+            int FXCount = PlayerPrefs.GetInt("FXCount");
+            if (FXCount > 3)
             {
                 TTUIPage.ShowPage<GameTSFrom>();
                 if (LanguageService.Instance.Language.Name == "Arabic") //阿拉伯
@@ -212,8 +212,8 @@ public class toolsFrom : TTUIPage
         });
         transform.Find("Panel/Panel/ShoppingIOS/scrollView/content/item3").GetComponent<Button>().onClick.AddListener(() =>
         {
-            int a = PlayerPrefs.GetInt("PLCount");
-            if (a >= 3)
+            int PL = PlayerPrefs.GetInt("PLCount");
+            if (PL >= 3)
             {
                 TTUIPage.ShowPage<GameTSFrom>();
                 if (LanguageService.Instance.Language.Name == "Arabic") //阿拉伯
@@ -237,8 +237,8 @@ public class toolsFrom : TTUIPage
             }
             else
             {
-                a++;
-                PlayerPrefs.SetInt("PLCount", a);
+                PL++;
+                PlayerPrefs.SetInt("PLCount", PL);
                 TTUIPage.ShowPage<GameScoreForm>();
                 TTUIPage.allPages["GameScoreForm"].source(1);
             }
@@ -314,8 +314,8 @@ public class toolsFrom : TTUIPage
         });
         transform.Find("Panel/Panel/Shopping/scrollView/content/item2").GetComponent<Button>().onClick.AddListener(() =>
         {
-            int a = PlayerPrefs.GetInt("FXCount");
-            if (a > 3)
+            int FXCount = PlayerPrefs.GetInt("FXCount");
+            if (FXCount > 3)
             {
                 TTUIPage.ShowPage<GameTSFrom>();
                 if (LanguageService.Instance.Language.Name == "Arabic") //阿拉伯
@@ -346,8 +346,8 @@ public class toolsFrom : TTUIPage
         });
         transform.Find("Panel/Panel/Shopping/scrollView/content/item3").GetComponent<Button>().onClick.AddListener(() =>
         {
-            int a = PlayerPrefs.GetInt("PLCount");
-            if (a >= 3)
+            int PL = PlayerPrefs.GetInt("PLCount");
+            if (PL >= 3)
             {
                 TTUIPage.ShowPage<GameTSFrom>();
                 ((GameTSFrom)(TTUIPage.allPages["GameTSFrom"])).reshContent("提示", "您本日评论次数已达上限,请次日再来评论。");
@@ -372,8 +372,8 @@ public class toolsFrom : TTUIPage
             }
             else
             {
-                a++;
-                PlayerPrefs.SetInt("PLCount", a);
+                PL++;
+                PlayerPrefs.SetInt("PLCount", PL);
                 TTUIPage.ShowPage<GameScoreForm>();
                 TTUIPage.allPages["GameScoreForm"].source(1);
             }
@@ -579,14 +579,14 @@ public class toolsFrom : TTUIPage
     void Achievement()
     {
         int[] fWFront ={ 5000, 10000, 30000,50000,100000};//财富奖励step1
-        int zI_Z = lp.GetHightScreors();//玩家历史上最高分数
-        int cF = lp.GetMaxRound();//玩家最高回合数
-        int jyF = lp.GetDealHightYellowLevel();//玩家最高黄怪数
-        int yF = lp.GetDealHightRedLevel();//玩家最高红怪数
-        int gF = lp.GetMaxGreenLevel();//玩家最高绿怪数
-        int GetMoneyNum = lp.GetAllScreors();//得分总和
+        int hightScreors = lp.GetHightScreors();//玩家历史上最高分数
+        int maxRound = lp.GetMaxRound();//玩家最高回合数
+        int dealHightYellow = lp.GetDealHightYellowLevel();//玩家最高黄怪数
+        int dealHightRed = lp.GetDealHightRedLevel();//玩家最高红怪数
+        int maxGreen = lp.GetMaxGreenLevel();//玩家最高绿怪数
+        int allScreors = lp.GetAllScreors();//得分总和
         //翻绿怪
-        for (int i = 5; i <= gF; i++)
+        for (int i = 5; i <= maxGreen; i++)
         {
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemgr" + i.ToString()).gameObject.SetActive(true);
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemgr" + i.ToString() + "/ImageIcon").GetComponent<Image>().color = Color.yellow;
@@ -594,12 +594,12 @@ public class toolsFrom : TTUIPage
             gHG.SetActive(true);
             gHG.GetComponent<Image>().color = Color.yellow;
         }
-        if (gF < 10 && gF >= 4)
+        if (maxGreen < 10 && maxGreen >= 4)
         {
-            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemgr" + (gF + 1).ToString()).gameObject.SetActive(true);
+            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemgr" + (maxGreen + 1).ToString()).gameObject.SetActive(true);
         }
          //翻红怪
-        for (int i = 5; i <= yF;i++)
+        for (int i = 5; i <= dealHightRed;i++)
         {
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemrd" + i.ToString()).gameObject.SetActive(true);
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemrd" + i.ToString() + "/ImageIcon").GetComponent<Image>().color = Color.yellow;
@@ -607,13 +607,13 @@ public class toolsFrom : TTUIPage
             rHG.SetActive(true);
             rHG.GetComponent<Image>().color = Color.yellow;
         }
-        if (yF < 10 && yF >= 5)
+        if (dealHightRed < 10 && dealHightRed >= 5)
         {
-            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemrd" + (yF + 1).ToString()).gameObject.SetActive(true);
+            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemrd" + (dealHightRed + 1).ToString()).gameObject.SetActive(true);
         }
 
         //翻黄怪
-        for (int i = 5; i <= jyF; i++)
+        for (int i = 5; i <= dealHightYellow; i++)
         {
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemyl" + i.ToString()).gameObject.SetActive(true);
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemyl" + i.ToString() + "/ImageIcon").GetComponent<Image>().color = Color.yellow;
@@ -621,13 +621,13 @@ public class toolsFrom : TTUIPage
             yHG.SetActive(true);
             yHG.GetComponent<Image>().color = Color.yellow;
         }
-        if (jyF < 10 && jyF >= 5)
+        if (dealHightYellow < 10 && dealHightYellow >= 5)
         {
-            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemyl" + (jyF + 1).ToString()).gameObject.SetActive(true);
+            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemyl" + (dealHightYellow + 1).ToString()).gameObject.SetActive(true);
         }
 
         //冲关
-        for (int i = 1; i <= cF/250; i++)
+        for (int i = 1; i <= maxRound/250; i++)
         {
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemcg" + (i*250).ToString()).gameObject.SetActive(true);
             transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemcg" + (i * 250).ToString() + "/ImageIcon").GetComponent<Image>().color = Color.yellow;
@@ -635,11 +635,11 @@ public class toolsFrom : TTUIPage
             cHG.SetActive(true);
             cHG.GetComponent<Image>().color = Color.yellow;
         }
-        if (cF < 5000 && cF >= 250)
+        if (maxRound < 5000 && maxRound >= 250)
         {
-            int cJ = cF / 250;
-            cJ++;
-            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemcg" + (cJ*250).ToString()).gameObject.SetActive(true);
+            int roundChap = maxRound / 250;
+            roundChap++;
+            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemcg" + (roundChap*250).ToString()).gameObject.SetActive(true);
         }
 
         //===============成玩家==============
@@ -649,7 +649,7 @@ public class toolsFrom : TTUIPage
         int zButtomBEE=500;//是为了简化成组picBB
         int zI;
         int RemainPLNext = 0;
-        for (zI = 1; zI < zI_Z/ zButtomAEE; zI++)
+        for (zI = 1; zI < hightScreors/ zButtomAEE; zI++)
         {
             if (zI>10)
             {
@@ -684,16 +684,16 @@ public class toolsFrom : TTUIPage
 
             }
         }
-        if (zI_Z < 7000 && zI_Z >= zI_frist)
+        if (hightScreors < 7000 && hightScreors >= zI_frist)
         {
-            int zI_J = zI_Z / zButtomAEE;
-            zI_J++;
-            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemZG" + (zI_J * zButtomAEE).ToString()).gameObject.SetActive(true);
+            int roundChap = hightScreors / zButtomAEE;
+            roundChap++;
+            transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemZG" + (roundChap * zButtomAEE).ToString()).gameObject.SetActive(true);
         }
        // ==============玩家财富奖励==============
         for (int i = 0; i < fWFront.Length; i++)
         {
-            if (GetMoneyNum>= fWFront[i])
+            if (allScreors>= fWFront[i])
             {
                 transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemZF"+ fWFront[i].ToString()).gameObject.SetActive(true);
                 transform.Find("Panel (2)/Panel/achievement/scrollowView/Content/itemZF"+ fWFront[i].ToString() + "/ImageIcon").GetComponent<Image>().color = Color.yellow;
@@ -732,8 +732,7 @@ public class toolsFrom : TTUIPage
     /// </summary>
     public override void Refresh()
     {
-        float a = root.transform.localPosition.y;
-        transform.DOLocalMoveY(a, 0.5f);
+        transform.DOLocalMoveY(root.transform.localPosition.y, 0.5f);
     }
 
     /// <summary>
