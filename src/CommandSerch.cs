@@ -214,13 +214,13 @@ public class CommandSerch : MonoBehaviour
                     gbls.transform.DOLocalMove(new Vector3(x, y, z), 0.06f);
                     // Stagger grows with frame time and index; once it passes 0.2 seconds it is
                     // replaced by a random delay of 0.1 to 0.2 so late gems do not lag far behind.
-                    float d = 0.2f + 1 * i * Time.deltaTime * 5;
-                    if (d > 0.2)
+                    float delay = 0.2f + i * Time.deltaTime * 5;
+                    if (delay > 0.2)
                     {
-                        d = UnityEngine.Random.Range(0.1f, 0.2f);
+                        delay = UnityEngine.Random.Range(0.1f, 0.2f);
                     }
-                    DOTween.ToAlpha(() => gbls.GetComponent<Image>().color, c => gbls.GetComponent<Image>().color = c, 0, 0.4f).SetDelay(d).SetEase(Ease.InExpo);
-                    (gbls.transform.DOMove(new Vector3(2.3f, -3.7f, 0), 0.4f).SetDelay(d).SetEase(Ease.InExpo)).OnComplete(delegate ()
+                    DOTween.ToAlpha(() => gbls.GetComponent<Image>().color, c => gbls.GetComponent<Image>().color = c, 0, 0.4f).SetDelay(delay).SetEase(Ease.InExpo);
+                    (gbls.transform.DOMove(new Vector3(2.3f, -3.7f, 0), 0.4f).SetDelay(delay).SetEase(Ease.InExpo)).OnComplete(delegate ()
                     {
                         OopPool.Return(gbls);
                     });
@@ -257,13 +257,13 @@ public class CommandSerch : MonoBehaviour
                 int y = UnityEngine.Random.Range(1, 50);
                 int z = UnityEngine.Random.Range(1, 50);
                 gbls.transform.DOLocalMove(new Vector3(x, y, z), 0.06f);
-                float d = 0.2f + 1 * i * Time.deltaTime * 5;
-                if (d > 0.3)
+                float delay = 0.2f + i * Time.deltaTime * 5;
+                if (delay > 0.3)
                 {
-                    d = UnityEngine.Random.Range(0.1f, 0.3f);
+                    delay = UnityEngine.Random.Range(0.1f, 0.3f);
                 }
-                DOTween.ToAlpha(() => gbls.GetComponent<Image>().color, c => gbls.GetComponent<Image>().color = c, 0, 0.4f).SetDelay(d).SetEase(Ease.InExpo);
-                (gbls.transform.DOMove(new Vector3(0, 4.5f, 0), 0.4f).SetDelay(d).SetEase(Ease.InExpo)).OnComplete(delegate ()
+                DOTween.ToAlpha(() => gbls.GetComponent<Image>().color, c => gbls.GetComponent<Image>().color = c, 0, 0.4f).SetDelay(delay).SetEase(Ease.InExpo);
+                (gbls.transform.DOMove(new Vector3(0, 4.5f, 0), 0.4f).SetDelay(delay).SetEase(Ease.InExpo)).OnComplete(delegate ()
                 {
                     OopPool.Return(gbls);
                 });
